@@ -1,0 +1,372 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using System.Data;
+using System.Globalization;
+using System.Xml;
+using System.Xml.Schema;
+
+
+using System.Drawing.Drawing2D;
+
+
+
+
+
+namespace AtlasManaged
+{
+    [Serializable]
+    public partial class ManagedCircle : ManagedGeometry
+    {
+        /// <summary>
+        /// All accessors read the native circle directly; none check m_pMember for null.
+        /// </summary>
+        public unsafe double Radius
+        {
+            get
+            {
+                return atlas.Circle.GetRadius((atlas.Circle*)this.m_pMember);
+            }
+        }
+        /// <summary>
+        /// The bounding box is recomputed before each read because the corner values at offsets 24
+        /// and 8 are only valid after CalcBoundingBox.
+        /// </summary>
+        public unsafe double TopLeftX
+        {
+            get
+            {
+                atlas.Circle.CalcBoundingBox(this.m_pMember);
+                return *(double*)((byte*)this.m_pMember + 24);
+            }
+        }
+        public unsafe double TopLeftY
+        {
+            get
+            {
+                atlas.Circle.CalcBoundingBox(this.m_pMember);
+                return *(double*)((byte*)this.m_pMember + 8);
+            }
+        }
+        /// <summary>
+        /// The centre point stores X at offset 8 and Y at offset 16; every centre read in this file
+        /// uses the same offsets.
+        /// </summary>
+        public unsafe double CentreX
+        {
+            get
+            {
+                return *(double*)((byte*)atlas.Circle.GetCentre((atlas.Circle*)this.m_pMember) + 8);
+            }
+        }
+        public unsafe double CentreY
+        {
+            get
+            {
+                return *(double*)((byte*)atlas.Circle.GetCentre((atlas.Circle*)this.m_pMember) + 16);
+            }
+        }
+        public bool Clockwise
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                unsafe
+                {
+                    return atlas.Circle.Clockwise((atlas.Circle*)this.m_pMember);
+                }
+            }
+        }
+        /// <summary>
+        /// Circles are always marked Filled, in every constructor.
+        /// </summary>
+        public unsafe ManagedCircle(double centreX, double centreY, double radius)
+        {
+            bool flag = false;
+
+            try {
+                atlas.Circle* ptr2 = (atlas.Circle*)NativeHeap.New(176u);
+                bool constructed = false;
+                atlas.Circle* ptr;
+                try {
+                    if (ptr2 != null) {
+                        ptr = atlas.Circle.Init(ptr2, centreX, centreY, radius);
+                    }
+                    else {
+                        ptr = null;
+                    }
+                    constructed = true;
+                }
+                finally {
+                    if (!constructed) {
+                        NativeHeap.Delete((void*)ptr2);
+                    }
+                }
+                this.m_pMember = (atlas.Geometry*)ptr;
+                base.Filled = true;
+                flag = true;
+            }
+            finally {
+                if (!flag) {
+                    base.Dispose(true);
+                }
+            }
+        }
+        /// <summary>
+        /// The serialized keys CentreX, CentreY, Radius and GeomID must match those written by
+        /// GetObjectData and the base class.
+        /// </summary>
+        public unsafe ManagedCircle(SerializationInfo si, StreamingContext sc)
+            : base(si, sc)
+        {
+            bool flag = false;
+            try {
+                double centreX = si.GetDouble("CentreX");
+                double centreY = si.GetDouble("CentreY");
+                double radius = si.GetDouble("Radius");
+                base.Filled = true;
+                atlas.Circle* ptr2 = (atlas.Circle*)NativeHeap.New(176u);
+                bool constructed = false;
+                atlas.Circle* ptr;
+                try {
+                    if (ptr2 != null) {
+                        ptr = atlas.Circle.Init(ptr2, centreX, centreY, radius);
+                    }
+                    else {
+                        ptr = null;
+                    }
+                    constructed = true;
+                }
+                finally {
+                    if (!constructed) {
+                        NativeHeap.Delete((void*)ptr2);
+                    }
+                }
+                this.m_pMember = (atlas.Geometry*)ptr;
+                *(int*)((byte*)this.m_pMember + 72) = si.GetInt32("GeomID");
+                flag = true;
+            }
+            finally {
+                if (!flag) {
+                    base.Dispose(true);
+                }
+            }
+        }
+        /// <summary>
+        /// Takes over an existing native circle without copying it.
+        /// </summary>
+        public unsafe ManagedCircle(atlas.Circle* pCircle)
+        {
+            bool flag = false;
+            try {
+                base.Filled = true;
+                this.m_pMember = (atlas.Geometry*)pCircle;
+                flag = true;
+            }
+            finally {
+                if (!flag) {
+                    base.Dispose(true);
+                }
+            }
+        }
+        public unsafe ManagedCircle(XmlNode XmlNode)
+        {
+            bool flag = false;
+            try {
+                this.m_pMember = (atlas.Geometry*)ManagedCircle.CreateUnmanaged(XmlNode);
+                base.Filled = true;
+                flag = true;
+            }
+            finally {
+                if (!flag) {
+                    base.Dispose(true);
+                }
+            }
+        }
+        public unsafe ManagedCircle()
+        {
+            bool flag = false;
+            try {
+                this.m_pMember = null;
+                base.Filled = true;
+                flag = true;
+            }
+            finally {
+                if (!flag) {
+                    base.Dispose(true);
+                }
+            }
+        }
+        public unsafe override void GetObjectData(SerializationInfo si, StreamingContext sc)
+        {
+            base.GetObjectData(si, sc);
+            atlas.Circle* ptr = (atlas.Circle*)this.m_pMember;
+            si.AddValue("CentreX", *(double*)((byte*)atlas.Circle.GetCentre(ptr) + 8));
+            si.AddValue("CentreY", *(double*)((byte*)atlas.Circle.GetCentre(ptr) + 16));
+            si.AddValue("Radius", atlas.Circle.GetRadius(ptr));
+        }
+
+        public override XmlSchema GetSchema()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Creates an empty native circle first because base.ReadXml may need m_pMember. The next
+        /// three elements must then be CentreX, CentreY and Radius, in that order.
+        /// </summary>
+        public unsafe override void ReadXml(XmlReader reader, CultureInfo readingCulture)
+        {
+            atlas.Circle* ptr2 = (atlas.Circle*)NativeHeap.New(176u);
+            bool constructed = false;
+            atlas.Circle* ptr;
+            try {
+                if (ptr2 != null) {
+                    ptr = atlas.Circle.Init(ptr2);
+                }
+                else {
+                    ptr = null;
+                }
+                constructed = true;
+            }
+            finally {
+                if (!constructed) {
+                    NativeHeap.Delete((void*)ptr2);
+                }
+            }
+            this.m_pMember = (atlas.Geometry*)ptr;
+            base.ReadXml(reader, readingCulture);
+            double x = Double.Parse(reader.ReadElementString(), readingCulture);
+            double y = Double.Parse(reader.ReadElementString(), readingCulture);
+            double r = Double.Parse(reader.ReadElementString(), readingCulture);
+            atlas.Circle.SetCentre((atlas.Circle*)this.m_pMember, x, y);
+            atlas.Circle.SetRadius((atlas.Circle*)this.m_pMember, r);
+        }
+        /// <summary>
+        /// The element order here is CentreX, CentreY, then Radius, which is the order ReadXml and
+        /// CreateUnmanaged read them positionally.
+        /// </summary>
+        public unsafe override void WriteXml(XmlWriter writer, [MarshalAs(UnmanagedType.U1)] bool writeACD, CultureInfo writingCulture)
+        {
+            base.WriteXml(writer, writeACD, writingCulture);
+            atlas.Circle* ptr = (atlas.Circle*)this.m_pMember;
+            string value = (*(double*)((byte*)atlas.Circle.GetCentre(ptr) + 8)).ToString(writingCulture);
+            string value2 = (*(double*)((byte*)atlas.Circle.GetCentre(ptr) + 16)).ToString(writingCulture);
+            string value3 = atlas.Circle.GetRadius(ptr).ToString(writingCulture);
+            writer.WriteElementString("CentreX", value);
+            writer.WriteElementString("CentreY", value2);
+            writer.WriteElementString("Radius", value3);
+        }
+        public override void WriteXml(XmlWriter writer, CultureInfo writingCulture)
+        {
+            this.WriteXml(writer, false, writingCulture);
+        }
+
+        public override unsafe void Load(XmlNode XmlNode)
+        {
+            this.m_pMember = (atlas.Geometry*)ManagedCircle.CreateUnmanaged(XmlNode);
+        }
+        public override void Save(XmlDocument doc)
+        {
+        }
+        /// <summary>
+        /// Child 1 is the GeomID and children 2 to 4 are centreX, centreY and radius. Parsing uses
+        /// the current culture, unlike ReadXml, which takes an explicit one.
+        /// </summary>
+        public static unsafe atlas.Circle* CreateUnmanaged(XmlNode xmlNode)
+        {
+            int geomID = Int32.Parse(xmlNode.ChildNodes[1].InnerText);
+            try
+            {
+                double centreX = Double.Parse(xmlNode.ChildNodes[2].InnerText);
+                double centreY = Double.Parse(xmlNode.ChildNodes[3].InnerText);
+                double radius = Double.Parse(xmlNode.ChildNodes[4].InnerText);
+                atlas.Circle* ptr3 = (atlas.Circle*)NativeHeap.New(176u);
+                bool constructed = false;
+                atlas.Circle* ptr;
+                try {
+                    if (ptr3 != null) {
+                        ptr = atlas.Circle.Init(ptr3, centreX, centreY, radius);
+                    }
+                    else {
+                        ptr = null;
+                    }
+                    constructed = true;
+                }
+                finally {
+                    if (!constructed) {
+                        NativeHeap.Delete((void*)ptr3);
+                    }
+                }
+                atlas.Circle* pCircle = ptr;
+                *(int*)((byte*)pCircle + 72) = geomID;
+                return pCircle;
+            }
+            catch (Exception innerException)
+            {
+                throw new ApplicationException(string.Format("Error loading ManagedCircle GeomID = {0}", geomID), innerException);
+            }
+        }
+        public override int GetGeomID()
+        {
+            unsafe
+            {
+                if (this.m_pMember == null) {
+                    throw new ApplicationException("null m_pMember on GetGeomID in circle");
+                }
+                return *(int*)((byte*)this.m_pMember + 72);
+            }
+        }
+        public override string GetACDName()
+        {
+            return "Circle";
+        }
+        /// <summary>
+        /// The ellipse is bounded by a square of side 2r whose corner is at centre minus r.
+        /// Example: centre (5,5) with r=2 gives corner (3,3) and size 4. Values are narrowed to
+        /// float.
+        /// </summary>
+        public override GraphicsPath GetGraphicsPath()
+        {
+            unsafe
+            {
+                GraphicsPath graphicsPath = new GraphicsPath();
+                double num = atlas.Circle.GetRadius((atlas.Circle*)this.m_pMember) * 2;
+                double num2 = *(double*)((byte*)atlas.Circle.GetCentre((atlas.Circle*)this.m_pMember) + 16);
+                double num3 = atlas.Circle.GetRadius((atlas.Circle*)this.m_pMember);
+                double num4 = *(double*)((byte*)atlas.Circle.GetCentre((atlas.Circle*)this.m_pMember) + 8);
+                float num5 = (float)num;
+                graphicsPath.AddEllipse((float)(num4 - atlas.Circle.GetRadius((atlas.Circle*)this.m_pMember)), (float)(num2 - num3), num5, num5);
+                return graphicsPath;
+            }
+        }
+        public override List<ManagedGeometry> GetSubGeometry()
+        {
+            List<ManagedGeometry> list = new List<ManagedGeometry>();
+            list.Add(this);
+            return list;
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing) {
+                try {
+                    this.DestroyNative();
+                }
+                finally {
+                    base.Dispose(true);
+                }
+                return;
+            }
+            try {
+                this.FinalizeNative();
+            }
+            finally {
+                base.Dispose(false);
+            }
+        }
+    }
+}

@@ -1,0 +1,371 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using System.Xml.Schema;
+using System.Data;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using System.Globalization;
+
+
+
+using System.Drawing.Drawing2D;
+
+
+
+
+
+
+namespace AtlasManaged
+{
+    [Serializable]
+    public partial class ManagedLine : ManagedGeometry
+    {
+
+        /// <summary>
+        /// Returns the line's angle as computed by the native line; nothing is cached on the
+        /// managed side.
+        /// </summary>
+        public double GetAngle()
+        {
+            unsafe
+            {
+                return atlas.Line.GetAngle((atlas.Line*)this.m_pMember);
+            }
+        }
+
+        /// <summary>
+        /// Reads the flag byte at offset 88 of the native line; any nonzero value counts as fully
+        /// common-lined.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool IsFullyCommonLined()
+        {
+            unsafe
+            {
+                return *((byte*)this.m_pMember + 88) != 0;
+            }
+        }
+        /// <summary>
+        /// Only sets the flag at offset 88. Passing false leaves an already-set flag as it is.
+        /// </summary>
+        public unsafe void SetAsCommonLined([MarshalAs(UnmanagedType.U1)] bool bFullyCommonLined)
+        {
+            if (bFullyCommonLined)
+            {
+                *(sbyte*)((byte*)this.m_pMember + 88) = 1;
+            }
+
+        }
+        /// <summary>
+        /// Rebuilds the native line from serialized end points, then restores the GeomID at offset
+        /// 72 after construction, since Init does not take the ID.
+        /// </summary>
+        public ManagedLine(SerializationInfo si, StreamingContext sc)
+            : base(si, sc)
+        {
+            bool flag = false;
+
+            try {
+                double startX = si.GetDouble("StartX");
+                double startY = si.GetDouble("StartY");
+                double endX = si.GetDouble("EndX");
+                double endY = si.GetDouble("EndY");
+                unsafe
+                {
+                    // Allocates 184 bytes, the size this file always uses for a native line; the
+                    // same size appears in every line allocation here.
+                    atlas.Line* ptr2 = (atlas.Line*)NativeHeap.New(184u);
+                    bool constructed = false;
+                    atlas.Line* ptr5;
+                    try {
+                        if (ptr2 != null) {
+                            ptr5 = atlas.Line.Init(ptr2, startX, startY, endX, endY);
+                        }
+                        else {
+                            ptr5 = null;
+                        }
+                        constructed = true;
+                    }
+                    finally {
+                        // Init threw before completing, so the raw block is freed here to avoid
+                        // leaking it.
+                        if (!constructed) {
+                            NativeHeap.Delete((void*)ptr2);
+                        }
+                    }
+                    this.m_pMember = (atlas.Geometry*)ptr5;
+                    *(int*)((byte*)this.m_pMember + 72) = si.GetInt32("GeomID");
+                    flag = true;
+                }
+            }
+            finally {
+                // Any failure after the base constructor releases the base resources through
+                // Dispose(true).
+                if (!flag) {
+                    base.Dispose(true);
+                }
+            }
+        }
+        /// <summary>
+        /// Wraps an existing native line without copying it; this wrapper now holds the pointer
+        /// that DestroyNative is later called on.
+        /// </summary>
+        public unsafe ManagedLine(atlas.Line* pLine)
+        {
+            bool flag = false;
+            try {
+                this.m_pMember = (atlas.Geometry*)pLine;
+                flag = true;
+            }
+            finally {
+                if (!flag) {
+                    base.Dispose(true);
+                }
+            }
+        }
+        public unsafe ManagedLine(XmlNode XmlNode)
+        {
+            bool flag = false;
+            try {
+                this.m_pMember = (atlas.Geometry*)ManagedLine.CreateUnmanaged(XmlNode);
+                flag = true;
+            }
+            finally {
+                if (!flag) {
+                    base.Dispose(true);
+                }
+            }
+        }
+        public unsafe ManagedLine(double startX, double startY, double endX, double endY)
+        {
+            bool flag = false;
+            try {
+                atlas.Line* ptr2 = (atlas.Line*)NativeHeap.New(184u);
+                bool constructed = false;
+                atlas.Line* ptr;
+                try {
+                    if (ptr2 != null) {
+                        ptr = atlas.Line.Init(ptr2, startX, startY, endX, endY);
+                    }
+                    else
+                    {
+                        ptr = null;
+                    }
+                    constructed = true;
+                }
+                finally {
+                    if (!constructed) {
+                        NativeHeap.Delete((void*)ptr2);
+                    }
+                }
+                this.m_pMember = (atlas.Geometry*)ptr;
+                flag = true;
+            }
+            finally {
+                if (!flag) {
+                    base.Dispose(true);
+                }
+            }
+        }
+        /// <summary>
+        /// Leaves m_pMember null, so Load must run before any geometry access; GetGeomID throws
+        /// while it is null.
+        /// </summary>
+        public unsafe ManagedLine()
+        {
+            bool flag = false;
+
+            try {
+                this.m_pMember = null;
+                flag = true;
+            }
+            finally {
+                if (!flag) {
+                    base.Dispose(true);
+                }
+            }
+        }
+        public override XmlSchema GetSchema()
+        {
+            return null;
+        }
+        /// <summary>
+        /// Parses the integer part, the fraction digit by digit, and an "E" exponent by hand.
+        /// Example: "-1.25E2" gives -1, then -1.2, then -1.25, and times 100 gives -125. The
+        /// integer part must parse as Int32, so an empty part such as ".5" throws.
+        /// </summary>
+        public double DoubleParse(string str)
+        {
+            string str2 = "";
+            int num = str.IndexOf(".");
+            int num2 = 0;
+            int num3 = str.IndexOf("E");
+
+            if (num3 != -1)
+            {
+                string str3 = str.Substring(num3 + 1);
+                str = str.Substring(0, num3);
+                num2 = System.Int32.Parse(str3);
+            }
+            string str4;
+            if (num > -1)
+            {
+                str4 = str.Substring(0, num);
+                str2 = str.Substring(num + 1);
+            }
+            else
+            {
+                str4 = str;
+            }
+            double num4 = System.Int32.Parse(str4);
+            // The sign comes from the text, so "-0.5" still gets a negative fraction even though
+            // Int32.Parse("-0") is 0.
+            double sign = str4.StartsWith("-", StringComparison.Ordinal) ? -1.0 : 1.0;
+            double num5 = (double)0.1;
+            int length = str2.Length;
+            for (int i = 0; i < length; i++)
+            {
+                string str5 = str2.Substring(i, 1);
+                if (str5 != "0")
+                {
+                    num4 += sign * System.Int32.Parse(str5) * num5;
+                }
+                num5 *= (double)0.1;
+            }
+           
+            if (num2 < 0)
+            {
+                num2 = -num2;
+                for (int j = 0; j < num2; j++)
+                {
+                    num4 *= (double)0.1;
+                }
+            }
+            else
+            {
+                if (num2 > 0)
+                {
+                    for (int k = 0; k < num2; k++)
+                    {
+                        num4 *= 10;
+                    }
+                }
+            }
+            return num4;
+        }
+        
+        public override void WriteXml(XmlWriter writer, CultureInfo writingCulture)
+        {
+            this.WriteXml(writer, false, writingCulture);
+        }
+
+        public override unsafe void Load(XmlNode XmlNode)
+        {
+            this.m_pMember = (atlas.Geometry*)ManagedLine.CreateUnmanaged(XmlNode);
+        }
+        public override void Save(XmlDocument doc)
+        {
+        }
+        /// <summary>
+        /// Expects child 1 to hold the GeomID and children 2 to 5 to hold startX, startY, endX and
+        /// endY. Parsing uses Double.Parse with the current culture.
+        /// </summary>
+        public static unsafe atlas.Line* CreateUnmanaged(XmlNode xmlNode)
+        {
+            // Parsed outside the try block so the error message below can report the ID; a bad ID
+            // throws its own exception unwrapped.
+            int geomID = Int32.Parse(xmlNode.ChildNodes[1].InnerText);
+            try
+            {
+                double startX = Double.Parse(xmlNode.ChildNodes[2].InnerText);
+                double startY = Double.Parse(xmlNode.ChildNodes[3].InnerText);
+                double endX = Double.Parse(xmlNode.ChildNodes[4].InnerText);
+                double endY = Double.Parse(xmlNode.ChildNodes[5].InnerText);
+                atlas.Line* ptr3 = (atlas.Line*)NativeHeap.New(184u);
+                bool constructed = false;
+                atlas.Line* ptr;
+                try {
+                    if (ptr3 != null) {
+                        ptr = atlas.Line.Init(ptr3, startX, startY, endX, endY);
+                    }
+                    else {
+                        ptr = null;
+                    }
+                    constructed = true;
+                }
+                finally {
+                    if (!constructed) {
+                        NativeHeap.Delete((void*)ptr3);
+                    }
+                }
+                atlas.Line* pLine = ptr;
+                *(int*)((byte*)pLine + 72) = geomID;
+                return pLine;
+            }
+            catch (Exception innerException)
+            {
+                // Wraps any parse or allocation failure together with the GeomID so the failing
+                // element can be found.
+                throw new ApplicationException(string.Format("Error loading ManagedLine GeomID = {0}", geomID), innerException);
+            }
+        }
+        public override int GetGeomID()
+        {
+            unsafe
+            {
+                if (this.m_pMember == null) {
+                    throw new ApplicationException("null m_pMember on GetGeomID in line");
+                }
+                return *(int*)((byte*)this.m_pMember + 72);
+            }
+        }
+        public override string GetACDName()
+        {
+            return "Line";
+        }
+
+        public void OffsetLineAlongOwnInfinite(double distance)
+        {
+            unsafe
+            {
+                atlas.Line.OffsetLineAlongOwnInfinite((atlas.Line*)this.m_pMember, distance);
+            }
+        }
+        
+
+        /// <summary>
+        /// A line is a leaf, so its only sub-geometry is itself.
+        /// </summary>
+        public override List<ManagedGeometry> GetSubGeometry()
+        {
+            List<ManagedGeometry> list = new List<ManagedGeometry>();
+            list.Add(this);
+            return list;
+        }
+        /// <summary>
+        /// Disposing destroys the native object, while finalization uses FinalizeNative; the base
+        /// dispose runs in finally even if native cleanup throws.
+        /// </summary>
+        [HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing) {
+                try {
+                    this.DestroyNative();
+                }
+                finally {
+                    base.Dispose(true);
+                }
+                return;
+            }
+            try {
+                this.FinalizeNative();
+            }
+            finally {
+                base.Dispose(false);
+            }
+        }
+    }
+}

@@ -1,0 +1,367 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using System.Xml.Schema;
+using System.Data;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using System.Globalization;
+
+using System.Drawing.Drawing2D;
+
+
+namespace AtlasManaged
+{
+    [Serializable]
+    public partial class ManagedPolygon : ManagedGeometry
+    {
+        private List<ManagedGeometry> _members;
+        /// <summary>
+        /// Each serialized entry whose type is ManagedLine, ManagedArc or ManagedPath becomes a
+        /// member; other entries, such as base fields, are skipped by type.
+        /// </summary>
+        public unsafe ManagedPolygon(SerializationInfo si, StreamingContext sc)
+            : base(si, sc)
+        {
+            bool fallthrough = false;
+            SerializationInfoEnumerator enumerator;
+            try {
+                base.Filled = true;
+                this._members = new List<ManagedGeometry>();
+                atlas.Polygon* ptr2 = (atlas.Polygon*)NativeHeap.New(152u);
+                bool constructed = false;
+                atlas.Polygon* ptr;
+                try {
+                    if (ptr2 != null) {
+                        ptr = atlas.Polygon.Init(ptr2);
+                    }
+                    else
+                    {
+                        ptr = null;
+                    }
+                    constructed = true;
+                }
+                finally {
+                    if (!constructed) {
+                        NativeHeap.Delete((void*)ptr2);
+                    }
+                }
+                this.m_pMember = (atlas.Geometry*)ptr;
+                enumerator = si.GetEnumerator();
+                int num = 0;
+                if (enumerator.MoveNext())
+                {
+                    do {
+                        // num indexes only the accepted members, so it stays in step with _members
+                        // and never with the enumerator position.
+                        if (enumerator.ObjectType.FullName == "AtlasManaged.ManagedLine") {
+                            this._members.Add((ManagedGeometry)enumerator.Value);
+                            // The native polygon receives the member's native geometry, which
+                            // stays owned by the managed member kept in _members.
+                            atlas.Polygon.AddMember((atlas.Polygon*)this.m_pMember, (atlas.Line*)this._members[num].GetGeometry());
+                            num++;
+                        }
+                        else if (enumerator.ObjectType.FullName == "AtlasManaged.ManagedArc") {
+                            this._members.Add((ManagedGeometry)enumerator.Value);
+                            atlas.Polygon.AddMember((atlas.Polygon*)this.m_pMember, (NativeArc*)this._members[num].GetGeometry());
+                            num++;
+                        }
+                        else if (enumerator.ObjectType.FullName == "AtlasManaged.ManagedPath") {
+                            this._members.Add((ManagedGeometry)enumerator.Value);
+                            atlas.Polygon.AddMember((atlas.Polygon*)this.m_pMember, (atlas.Path*)this._members[num].GetGeometry());
+                            num++;
+                        }
+                    }
+                    while (enumerator.MoveNext());
+                }
+                *(int*)((byte*)this.m_pMember + 72) = si.GetInt32("GeomID");
+                fallthrough = true;
+            }
+            finally {
+                if (!fallthrough) {
+                    base.Dispose(true);
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// _members is assigned before CreateUnmanaged so the managed members it builds land in
+        /// this object's list.
+        /// </summary>
+        public unsafe ManagedPolygon(XmlNode XmlNode)
+        {
+            bool flag = false;
+            try {
+                List<ManagedGeometry> newMembers = new List<ManagedGeometry>();
+                this._members = newMembers;
+                this.m_pMember = (atlas.Geometry*)ManagedPolygon.CreateUnmanaged(XmlNode, newMembers);
+                base.Filled = true;
+                flag = true;
+            }
+            finally {
+                if (!flag) {
+                    base.Dispose(true);
+                }
+            }
+        }
+        public unsafe ManagedPolygon()
+        {
+            bool flag = false;
+            try {
+                this.m_pMember = null;
+                this._members = new List<ManagedGeometry>();
+                base.Filled = true;
+                flag = true;
+            }
+            finally {
+                if (!flag) {
+                    base.Dispose(true);
+                }
+            }
+        }
+        /// <summary>
+        /// Members are stored under the keys Member0, Member1 and so on; the reader distinguishes
+        /// them by type, not by name.
+        /// </summary>
+        public override void GetObjectData(SerializationInfo si, StreamingContext sc)
+        {
+            base.GetObjectData(si, sc);
+            int num = 0;
+            if (num < this._members.Count)
+            {
+                do {
+                    si.AddValue("Member" + num.ToString(), this._members[num]);
+                    num++;
+                }
+                while (num < this._members.Count);
+            }
+        }
+        public override XmlSchema GetSchema()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Without ACD, members are wrapped in a Members element and tagged with their full type
+        /// name; with ACD they carry their short ACD names and no wrapper.
+        /// </summary>
+        public override void WriteXml(XmlWriter writer, [MarshalAs(UnmanagedType.U1)] bool writeACD, CultureInfo writingCulture)
+        {
+            base.WriteXml(writer, writeACD, writingCulture);
+            if (!writeACD)
+            {
+                writer.WriteStartElement("Members");
+            }
+            int num = 0;
+
+            if (num < this._members.Count) {
+                do {
+                    string localName;
+                    if (writeACD) {
+                        localName = this._members[num].GetACDName();
+                    }
+                    else {
+                        localName = this._members[num].GetType().ToString();
+                    }
+                    writer.WriteStartElement(localName);
+                    this._members[num].WriteXml(writer, writeACD, writingCulture);
+                    writer.WriteEndElement();
+                    num++;
+                }
+                while (num < this._members.Count);
+            }
+            if (!writeACD)
+            {
+                writer.WriteEndElement();
+            }
+        }
+        public override void WriteXml(XmlWriter writer, CultureInfo writingCulture)
+        {
+            this.WriteXml(writer, false, writingCulture);
+        }
+        public List<ManagedGeometry> Members
+        {
+            get
+            {
+                return this._members;
+            }
+            set
+            {
+                this._members = value;
+            }
+        }
+        /// <summary>
+        /// Appends to the existing _members without clearing it, so calling Load twice accumulates
+        /// members.
+        /// </summary>
+        public override unsafe void Load(XmlNode XmlNode)
+        {
+            List<ManagedGeometry> newMembers = this._members;
+            this.m_pMember = (atlas.Geometry*)ManagedPolygon.CreateUnmanaged(XmlNode, newMembers);
+        }
+        public override void Save(XmlDocument doc)
+        {
+        }
+        /// <summary>
+        /// Children from index 2 onward must each be Line, Arc or Path; anything else aborts the
+        /// load. managedGeom may be null, in which case only native members are built.
+        /// </summary>
+        public static unsafe atlas.Polygon* CreateUnmanaged(XmlNode xmlNode, List<ManagedGeometry> managedGeom)
+        {
+            int geomID = Int32.Parse(xmlNode.ChildNodes[1].InnerText);
+            try
+            {
+                atlas.Polygon* ptr3 = (atlas.Polygon*)NativeHeap.New(152u);
+                bool constructed = false;
+                atlas.Polygon* ptr;
+                try {
+                    if (ptr3 != null) {
+                        ptr = atlas.Polygon.Init(ptr3);
+                    }
+                    else {
+                        ptr = null;
+                    }
+                    constructed = true;
+                }
+                finally {
+                    if (!constructed) {
+                        NativeHeap.Delete((void*)ptr3);
+                    }
+                }
+                atlas.Polygon* ptr2 = ptr;
+                *(int*)((byte*)ptr + 72) = geomID;
+                int count = xmlNode.ChildNodes.Count;
+                for (int i = 2; i < count; i++)
+                {
+                    XmlNode xmlNode2 = xmlNode.ChildNodes[i];
+                    if (xmlNode2.Name.Equals("Line")) {
+                        // Each member is parsed twice: once for the native polygon and once for
+                        // the managed wrapper, so the two are separate native objects.
+                        atlas.Polygon.AddMember(ptr2, ManagedLine.CreateUnmanaged(xmlNode2));
+                        if (managedGeom != null) {
+                            managedGeom.Add(new ManagedLine(xmlNode2));
+                        }
+                    }
+                    else {
+                        if (xmlNode2.Name.Equals("Arc")) {
+                            atlas.Polygon.AddMember(ptr2, ManagedArc.CreateUnmanaged(xmlNode2));
+                            if (managedGeom != null) {
+                                managedGeom.Add(new ManagedArc(xmlNode2));
+                            }
+                        }
+                        else {
+                            if (!xmlNode2.Name.Equals("Path")) {
+                                throw new Exception("unknown element on polygon load");
+                            }
+                            atlas.Polygon.AddMember(ptr2, ManagedPath.CreateUnmanaged(xmlNode2, null));
+                            if (managedGeom != null) {
+                                managedGeom.Add(new ManagedPath(xmlNode2));
+                            }
+                        }
+                    }
+                }
+                return ptr2;
+            }
+            catch (Exception innerException)
+            {
+                throw new ApplicationException(string.Format("Error loading ManagedPolygon GeomID = {0}", geomID), innerException);
+            }
+        }
+        public override int GetGeomID()
+        {
+            unsafe {
+                if (this.m_pMember == null) {
+                    throw new ApplicationException("null m_pMember on GetGeomID in polygon");
+                }
+                return *(int*)((byte*)this.m_pMember + 72);
+            }
+        }
+        public override string GetACDName()
+        {
+            return "Polygon";
+        }
+        /// <summary>
+        /// Joins each member's outline into one figure and then closes it. An empty polygon returns
+        /// an empty path.
+        /// </summary>
+        public override GraphicsPath GetGraphicsPath()
+        {
+            int num = 0;
+            GraphicsPath graphicsPath = new GraphicsPath();
+            int count = this._members.Count;
+            if (num < count)
+            {
+                do
+                {
+                    GraphicsPath graphicsPath2 = this._members[num].GetGraphicsPath();
+                    // connect=true links each member to the previous segment, forming a single
+                    // outline.
+                    graphicsPath.AddPath(graphicsPath2, true);
+                    num++;
+                }
+                while (num < count);
+            }
+            graphicsPath.CloseFigure();
+            return graphicsPath;
+        }
+
+        /// <summary>
+        /// Flattens the members recursively down to their leaf geometries.
+        /// </summary>
+        public override List<ManagedGeometry> GetSubGeometry()
+        {
+            int count = this._members.Count;
+            List<ManagedGeometry> list = new List<ManagedGeometry>();
+            int num = 0;
+            if (num < count)
+            {
+                do
+                {
+                    ManagedGeometry managedGeometry = (ManagedGeometry)this._members[num];
+                    list.AddRange(managedGeometry.GetSubGeometry());
+                    num++;
+                }
+                while (num < count);
+            }
+            return list;
+        }
+        /// <summary>
+        /// Reversing each member and then the list order reverses the direction of travel around
+        /// the whole outline.
+        /// </summary>
+        public override void Reverse()
+        {
+            int num = 0;
+            if (num < this._members.Count)
+            {
+                do {
+                    this._members[num].Reverse();
+                    num++;
+                }
+                while (num < this._members.Count);
+            }
+            this._members.Reverse();
+        }
+        [HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing) {
+                try {
+                    this.DestroyNative();
+                }
+                finally {
+                    base.Dispose(true);
+                }
+                return;
+            }
+            try {
+                this.FinalizeNative();
+            }
+            finally {
+                base.Dispose(false);
+            }
+        }
+    }
+}

@@ -77,14 +77,17 @@ internal unsafe partial class Module1
     /// A call that adds or drops arguments until it matches the other count binds the other
     /// overload silently instead of failing to compile.
     /// </summary>
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.NativeArc* ArcConstruct(atlas.NativeArc* p0, [MarshalAs(UnmanagedType.R8)] double p1, [MarshalAs(UnmanagedType.R8)] double p2, [MarshalAs(UnmanagedType.R8)] double p3, [MarshalAs(UnmanagedType.R8)] double p4, [MarshalAs(UnmanagedType.R8)] double p5);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern double ArcGetRadius(atlas.NativeArc* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern double ArcGetStartAngle(atlas.NativeArc* p0);
@@ -103,10 +106,12 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern bool ArcIsClockwise(atlas.NativeArc* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern double ArcGetSweepAngle(atlas.NativeArc* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Point* ArcGetCenter(atlas.NativeArc* p0);
@@ -124,7 +129,7 @@ internal unsafe partial class Module1
     /// Blocks from here go back only through delete. Releasing them through another allocator
     /// corrupts that allocator's heap.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "new", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void* @new(uint p0);
@@ -133,6 +138,7 @@ internal unsafe partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Point* ArcGetStartPoint(atlas.NativeArc* p0, atlas.Point* p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Point* LineGetStartPoint(atlas.Line* p0, atlas.Point* p1);
@@ -141,6 +147,7 @@ internal unsafe partial class Module1
     /// Run this once on each geometry object. After it runs, GeometryGetBounds and
     /// GeometryIntersect must not receive this pointer.
     /// </summary>
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void GeometryDestruct(atlas.Geometry* p0);
@@ -153,27 +160,27 @@ internal unsafe partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Point* PointConstruct(atlas.Point* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "__CxxUnregisterExceptionObject", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "__CxxQueryExceptionSize", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int __CxxQueryExceptionSize();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "__CxxDetectRethrow", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int __CxxDetectRethrow(void* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "__CxxRegisterExceptionObject", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "__CxxExceptionFilter", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
@@ -197,21 +204,22 @@ internal unsafe partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void PointDestruct(atlas.Point* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Point* PointConstruct(atlas.Point* p0, double p1, double p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "ReleaseMemory", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void ReleaseMemory(void* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "__ExceptionPtrCopy", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void __ExceptionPtrCopy(void* p0, void* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "delete", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void delete(void* p0);
@@ -220,7 +228,7 @@ internal unsafe partial class Module1
     /// ThisCall passes p0 as the object pointer that native member functions expect. It has to stay
     /// first and must point at a live object of exactly this type.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("AtlasNative", EntryPoint = "ContainerBaseRelease", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void ContainerBaseRelease(std._Container_base0* p0);
@@ -229,12 +237,12 @@ internal unsafe partial class Module1
     /// The second pointer is the source object and the first is the storage being initialized. Both
     /// must stay valid for the whole call.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("AtlasNative", EntryPoint = "ExceptionConstruct", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern std.exception* ExceptionConstruct(std.exception* p0, std.exception* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "ReportError", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void ReportError(sbyte* p0);
@@ -243,31 +251,37 @@ internal unsafe partial class Module1
     /// Raises a native C++ exception and never returns. p1 describes the thrown type and must match
     /// the object that p0 points at.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "_CxxThrowException", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void PathAdd(atlas.Path* p0, atlas.Path* p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void PathAdd(atlas.Path* p0, atlas.NativeArc* p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void PathAdd(atlas.Path* p0, atlas.Line* p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Path* PathConstruct(atlas.Path* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void GroupSetFlag(atlas.Group* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
@@ -277,34 +291,42 @@ internal unsafe partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Group* GroupConstruct(atlas.Group* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void ShapeAdd(atlas.Shape* p0, atlas.Circle* p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void ShapeAdd(atlas.Shape* p0, atlas.Polygon* p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void ShapeAdd(atlas.Shape* p0, atlas.Rect* p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Shape* ShapeConstruct(atlas.Shape* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Polygon* RectToPolygon(atlas.Rect* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void RectSetOrigin(atlas.Rect* p0, atlas.Point* p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void RectSetSize(atlas.Rect* p0, [MarshalAs(UnmanagedType.R8)] double p1, [MarshalAs(UnmanagedType.R8)] double p2);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Rect* RectConstruct(atlas.Rect* p0);
@@ -321,42 +343,52 @@ internal unsafe partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Rect* RectConstruct(atlas.Rect* p0, atlas.Point* p1, [MarshalAs(UnmanagedType.R8)] double p2, [MarshalAs(UnmanagedType.R8)] double p3, [MarshalAs(UnmanagedType.R8)] double p4);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Point* RectGetMinPoint(atlas.Rect* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Point* RectGetMaxPoint(atlas.Rect* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void PolygonAdd(atlas.Polygon* p0, atlas.Path* p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void PolygonAdd(atlas.Polygon* p0, atlas.NativeArc* p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void PolygonAdd(atlas.Polygon* p0, atlas.Line* p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Polygon* PolygonConstruct(atlas.Polygon* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CircleSetRadius(atlas.Circle* p0, [MarshalAs(UnmanagedType.R8)] double p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CircleSetCenter(atlas.Circle* p0, [MarshalAs(UnmanagedType.R8)] double p1, [MarshalAs(UnmanagedType.R8)] double p2);
 
+    [DllImport("AtlasNative", EntryPoint = "CircleConstructDefault")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Circle* CircleConstruct(atlas.Circle* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Circle* CircleConstruct(atlas.Circle* p0, [MarshalAs(UnmanagedType.R8)] double p1, [MarshalAs(UnmanagedType.R8)] double p2, [MarshalAs(UnmanagedType.R8)] double p3);
@@ -366,34 +398,42 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern bool CircleIsValid(atlas.Circle* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Point* CircleGetCenter(atlas.Circle* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Rect* GeometryGetBounds(atlas.Geometry* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern double CircleGetRadius(atlas.Circle* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void LineSetAngle(atlas.Line* p0, [MarshalAs(UnmanagedType.R8)] double p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void LineSetStartPoint(atlas.Line* p0, atlas.Point* p1);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void LineSetEndPoint(atlas.Line* p0, atlas.Point* p1);
 
+    [DllImport("AtlasNative", EntryPoint = "LineConstructDefault")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Line* LineConstruct(atlas.Line* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Line* LineConstruct(atlas.Line* p0, [MarshalAs(UnmanagedType.R8)] double p1, [MarshalAs(UnmanagedType.R8)] double p2, [MarshalAs(UnmanagedType.R8)] double p3, [MarshalAs(UnmanagedType.R8)] double p4);
@@ -406,7 +446,7 @@ internal unsafe partial class Module1
     /// The destination comes first, then the source, then the byte count. Unlike memcpy, the copy
     /// is correct when the two ranges overlap, and the call returns p0.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "memmove", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void* memmove(void* p0, void* p1, uint p2);
@@ -415,7 +455,7 @@ internal unsafe partial class Module1
     /// Run this exactly once for each constructed exception object. A second call on the same
     /// storage destroys it twice.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("AtlasNative", EntryPoint = "ExceptionDestruct", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void ExceptionDestruct(std.exception* p0);
@@ -424,7 +464,7 @@ internal unsafe partial class Module1
     /// p1 is a pointer to a text pointer, not the text itself. Pass the address of a variable that
     /// holds a null-terminated narrow string.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("AtlasNative", EntryPoint = "ExceptionConstruct", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern std.exception* ExceptionConstruct(std.exception* p0, sbyte** p1);
@@ -433,7 +473,7 @@ internal unsafe partial class Module1
     /// Both pointers are ThisCall-style container bases. p0 is the object the call runs on and p1
     /// the one it exchanges with.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("AtlasNative", EntryPoint = "ContainerBaseSwap", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void ContainerBaseSwap(std._Container_base0* p0, std._Container_base0* p1);
@@ -441,7 +481,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// ThisCall. p0 must be a facet that is still alive.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("AtlasNative", EntryPoint = "FacetDestruct", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void FacetDestruct(std.locale.facet* p0);
@@ -454,32 +494,32 @@ internal unsafe partial class Module1
     /// The text is a null-terminated narrow string, not UTF-16. Passing a char buffer cast to
     /// sbyte* ends the text after the first character of plain ASCII input.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_SetPartUserString", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_SetPartUserString(CNS_Part* p0, sbyte* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_SetPartPriority", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_SetPartPriority(CNS_Part* p0, uint p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_SetPartAuthorizations", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_SetPartAuthorizations(CNS_Part* p0, int p1, int p2, double p3);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_AddPartSpecificAuthorizations", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_AddPartSpecificAuthorizations(CNS_Part* p0, int p1, double p2, double p3);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_AddHoleToPart", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_AddHoleToPart(CNS_Part* p0, uint p1, CNS_Element* p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_AddExternalBoundaryToPart", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_AddExternalBoundaryToPart(CNS_Part* p0, uint p1, CNS_Element* p2);
@@ -488,7 +528,7 @@ internal unsafe partial class Module1
     /// All CNS_ entries are StdCall, so the callee removes its own arguments. Declaring one as
     /// Cdecl would remove them a second time and leave the stack unbalanced after every call.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_AddPart", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern CNS_Part* CNS_AddPart(CNS_LaunchingOrder* p0, uint p1, uint p2, CNS_Element* p3);
@@ -497,12 +537,12 @@ internal unsafe partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern std.DataStore* ProblemGetDataStore(mercury.ProblemDefinition* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_SetInterpartGap", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_SetInterpartGap(CNS_LaunchingOrder* p0, [MarshalAs(UnmanagedType.R8)] double p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_SetSheetUserString", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_SetSheetUserString(CNS_Sheet* p0, sbyte* p1);
@@ -513,22 +553,22 @@ internal unsafe partial class Module1
     /// In other radixes the value is treated as unsigned, so radix 2 can take 32 digits plus the
     /// null, 33 bytes.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "_itoa", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern sbyte* _itoa(int p0, sbyte* p1, int p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_AddDefectToSheet", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_AddDefectToSheet(CNS_Sheet* p0, uint p1, CNS_Element* p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_SetDefectGap", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_SetDefectGap(CNS_Sheet* p0, [MarshalAs(UnmanagedType.R8)] double p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_AddNonRectangularSheet", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern CNS_Sheet* CNS_AddNonRectangularSheet(CNS_LaunchingOrder* p0, uint p1, uint p2, CNS_Element* p3);
@@ -537,17 +577,17 @@ internal unsafe partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern atlas.Point* PointDifference(atlas.Point* p0, atlas.Point* p1, atlas.Point* p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_SetSheetPriority", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_SetSheetPriority(CNS_Sheet* p0, uint p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_SetSheetGaps", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_SetSheetGaps(CNS_Sheet* p0, [MarshalAs(UnmanagedType.R8)] double p1, [MarshalAs(UnmanagedType.R8)] double p2, [MarshalAs(UnmanagedType.R8)] double p3, [MarshalAs(UnmanagedType.R8)] double p4);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_AddSheet", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern CNS_Sheet* CNS_AddSheet(CNS_LaunchingOrder* p0, uint p1, [MarshalAs(UnmanagedType.R8)] double p2, [MarshalAs(UnmanagedType.R8)] double p3);
@@ -556,6 +596,7 @@ internal unsafe partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern std.ProblemStore* ProblemGetProblemStore(mercury.ProblemDefinition* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void OutputMessageAddItem(mercury.OutputMessage* p0, int p1, [MarshalAs(UnmanagedType.R8)] double p2, int p3);
@@ -571,7 +612,7 @@ internal unsafe partial class Module1
     /// Returns a raw narrow pointer. new string(sbyte*) reads it with the system ANSI code page up
     /// to the first null; a char* constructor would misread it.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_GetPartUserString", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern sbyte* CNS_GetPartUserString(CNS_Part* p0);
@@ -581,16 +622,17 @@ internal unsafe partial class Module1
     /// pinned for the call, such as a local's address or a fixed block. The doubles behind p3, p4
     /// and p6 are written as 8-byte values.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_GetNestedPart", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_GetNestedPart(CNS_Nesting* p0, uint p1, CNS_Part** p2, [MarshalAs(UnmanagedType.R8)] double* p3, [MarshalAs(UnmanagedType.R8)] double* p4, int* p5, [MarshalAs(UnmanagedType.R8)] double* p6);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void OutputMessageAddSheet(mercury.OutputMessage* p0, int p1, int p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_GetMultiplicity", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern uint CNS_GetMultiplicity(CNS_Nesting* p0);
@@ -600,46 +642,47 @@ internal unsafe partial class Module1
     /// therefore does not tell "0" apart from text that cannot be parsed. A value outside the int
     /// range is not reported as an error.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "atoi", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int atoi(sbyte* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_GetSheetUserString", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern sbyte* CNS_GetSheetUserString(CNS_Sheet* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_GetSheet", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern CNS_Sheet* CNS_GetSheet(CNS_Nesting* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_GetNumberOfNestedParts", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern uint CNS_GetNumberOfNestedParts(CNS_Nesting* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_GetNesting", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern CNS_Nesting* CNS_GetNesting(CNS_Solution* p0, uint p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_GetNumberOfNestings", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern uint CNS_GetNumberOfNestings(CNS_Solution* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern mercury.OutputMessage* OutputMessageConstruct(mercury.OutputMessage* p0, int p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_LaunchLocalComputation", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern CNS_Computation* CNS_LaunchLocalComputation(CNS_LaunchingOrder* p0, [MarshalAs(UnmanagedType.R8)] double p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_UnLockLaunchingOrder", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_UnLockLaunchingOrder(CNS_LaunchingOrder* p0, uint p1);
@@ -648,7 +691,7 @@ internal unsafe partial class Module1
     /// The argument is in milliseconds. A value of 0 gives up only the rest of the current time
     /// slice and returns at once when no other thread is ready.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "Sleep", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void Sleep(uint p0);
@@ -657,17 +700,17 @@ internal unsafe partial class Module1
     /// The status comes back as the enum's underlying integer. A value that no named member defines
     /// still arrives unchanged and has to be handled.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_CancelComputation", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern CNS_ComputationStatus CNS_CancelComputation(CNS_Computation* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_GetSolution", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern CNS_Solution* CNS_GetSolution(CNS_Computation* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_GetComputationStatus", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern CNS_ComputationStatus CNS_GetComputationStatus(CNS_Computation* p0);
@@ -676,22 +719,22 @@ internal unsafe partial class Module1
     /// p1 and p2 are null-terminated narrow strings. A C# string has to be converted first, for
     /// example with WideCharToMultiByte, and its buffer kept alive until the call returns.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_LaunchComputation", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern CNS_Computation* CNS_LaunchComputation(CNS_LaunchingOrder* p0, sbyte* p1, sbyte* p2, [MarshalAs(UnmanagedType.R8)] double p3);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_GenerateLaunchingOrderProblem", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_GenerateLaunchingOrderProblem(CNS_LaunchingOrder* p0, sbyte* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_SetOffcutEvaluation", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_SetOffcutEvaluation(CNS_LaunchingOrder* p0, [MarshalAs(UnmanagedType.R8)] double p1, [MarshalAs(UnmanagedType.R8)] double p2, [MarshalAs(UnmanagedType.R8)] double p3);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_SetLocalMaximumThreads", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_SetLocalMaximumThreads(CNS_LaunchingOrder* p0, uint p1);
@@ -700,17 +743,17 @@ internal unsafe partial class Module1
     /// The enum is passed by value, so its underlying type must have the same size as the native
     /// enum. For an int-backed enum that is four bytes.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_SetMultiplicityPreference", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_SetMultiplicityPreference(CNS_LaunchingOrder* p0, CNS_MultiplicityPreference p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_NewLaunchingOrder", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern CNS_LaunchingOrder* CNS_NewLaunchingOrder();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "CNS_DeleteLaunchingOrder", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void CNS_DeleteLaunchingOrder(CNS_LaunchingOrder* p0);
@@ -815,12 +858,12 @@ internal unsafe partial class Module1
     /// = -1 gives 3. A return of 0 means failure, and SetLastError lets the cause be read through
     /// Marshal.GetLastWin32Error. For the UTF-8 code page, p6 and p7 must be null.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("AtlasNative", EntryPoint = "WideCharToMultiByte", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "ReleaseString", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void ReleaseString(sbyte* p0);
@@ -829,6 +872,7 @@ internal unsafe partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void* AllocateMemory(uint p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern double OutputMessageGetUtilization(mercury.OutputMessage* p0);
@@ -837,7 +881,7 @@ internal unsafe partial class Module1
     /// Returns whole seconds since the Unix epoch in UTC. When p0 is not null, the same value is
     /// also stored through it.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "_time64", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern long _time64(long* p0);
@@ -847,7 +891,7 @@ internal unsafe partial class Module1
     /// fields. Copy them out before calling again. The result is null for a negative time or one
     /// outside the supported range.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "_localtime64", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern tm* _localtime64(long* p0);
@@ -892,7 +936,7 @@ internal unsafe partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void ReplyChannelInfoDestruct(mercury.ReplyChannelInfo* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("AtlasNative", EntryPoint = "ExceptionWhat", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern sbyte* ExceptionWhat(std.exception* p0);
@@ -902,12 +946,12 @@ internal unsafe partial class Module1
     /// different categories never compare equal. Keep the returned pointer rather than a copy of
     /// the category.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "GetSystemCategory", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern boost.system.error_category* GetSystemCategory();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "GetGenericCategory", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern boost.system.error_category* GetGenericCategory();
@@ -920,6 +964,7 @@ internal unsafe partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern std.OutputIterator* OutputMessageGetIterator(mercury.OutputMessage* p0);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int OutputMessageGetCount(mercury.OutputMessage* p0);
@@ -960,6 +1005,7 @@ internal unsafe partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void ProblemAddPart(mercury.ProblemDefinition* p0, int p1, atlas.Geometry* p2, int p3, std.ProblemParameters* p4, [MarshalAs(UnmanagedType.U1)] bool p5, int p6, [MarshalAs(UnmanagedType.R8)] double p7, [MarshalAs(UnmanagedType.U1)] bool p8, int p9, [MarshalAs(UnmanagedType.R8)] double p10, [MarshalAs(UnmanagedType.R8)] double p11);
 
+    [DllImport("AtlasNative")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern mercury.ProblemDefinition* ProblemDefinitionConstruct(mercury.ProblemDefinition* p0, [MarshalAs(UnmanagedType.R8)] double p1);
@@ -987,7 +1033,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Ends the process with a runtime error message and does not return.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "_amsg_exit", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void _amsg_exit(int p0);
@@ -1004,12 +1050,12 @@ internal unsafe partial class Module1
     /// <summary>
     /// Runs the registered exit routines and flushes streams, but leaves the process running.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "_cexit", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void _cexit();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "__FrameUnwindFilter", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
@@ -1017,7 +1063,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Ends the process and never returns.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("AtlasNative", EntryPoint = "terminate", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void terminate();
@@ -1075,4 +1121,45 @@ internal unsafe partial class Module1
 
     [FixedAddressValueType]
     internal static int FiberCount;
+
+    [DllImport("AtlasNative")]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static extern bool CircleIsClockwise(atlas.Circle* p0);
+
+    [DllImport("AtlasNative")]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    internal static extern double LineGetAngle(atlas.Line* p0);
+
+    [DllImport("AtlasNative")]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    internal static extern void LineOffsetAlongOwnInfinite(atlas.Line* p0, [MarshalAs(UnmanagedType.R8)] double p1);
+
+    [DllImport("AtlasNative")]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    internal static extern atlas.Point* LineGetEndPoint(atlas.Line* p0, atlas.Point* p1);
+
+    [DllImport("AtlasNative")]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    internal static extern int PolygonGetCount(atlas.Polygon* p0);
+
+    [DllImport("AtlasNative")]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    internal static extern atlas.Geometry* PolygonGetMember(atlas.Polygon* p0, int p1);
+
+    [DllImport("AtlasNative")]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    internal static extern int MessageGetInstanceID(message.Message* p0);
+
+    [DllImport("AtlasNative")]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    internal static extern void ProblemSetCustomSort(mercury.ProblemDefinition* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 }

@@ -27,7 +27,7 @@ namespace AtlasManaged
         {
             get
             {
-                return atlas.Circle.GetRadius((atlas.Circle*)this.m_pMember);
+                return Module1.CircleGetRadius((atlas.Circle*)this.m_pMember);
             }
         }
         /// <summary>
@@ -38,7 +38,7 @@ namespace AtlasManaged
         {
             get
             {
-                atlas.Circle.CalcBoundingBox(this.m_pMember);
+                Module1.GeometryGetBounds(this.m_pMember);
                 return *(double*)((byte*)this.m_pMember + 24);
             }
         }
@@ -46,7 +46,7 @@ namespace AtlasManaged
         {
             get
             {
-                atlas.Circle.CalcBoundingBox(this.m_pMember);
+                Module1.GeometryGetBounds(this.m_pMember);
                 return *(double*)((byte*)this.m_pMember + 8);
             }
         }
@@ -58,14 +58,14 @@ namespace AtlasManaged
         {
             get
             {
-                return *(double*)((byte*)atlas.Circle.GetCentre((atlas.Circle*)this.m_pMember) + 8);
+                return *(double*)((byte*)Module1.CircleGetCenter((atlas.Circle*)this.m_pMember) + 8);
             }
         }
         public unsafe double CentreY
         {
             get
             {
-                return *(double*)((byte*)atlas.Circle.GetCentre((atlas.Circle*)this.m_pMember) + 16);
+                return *(double*)((byte*)Module1.CircleGetCenter((atlas.Circle*)this.m_pMember) + 16);
             }
         }
         public bool Clockwise
@@ -75,7 +75,7 @@ namespace AtlasManaged
             {
                 unsafe
                 {
-                    return atlas.Circle.Clockwise((atlas.Circle*)this.m_pMember);
+                    return Module1.CircleIsClockwise((atlas.Circle*)this.m_pMember);
                 }
             }
         }
@@ -87,12 +87,12 @@ namespace AtlasManaged
             bool flag = false;
 
             try {
-                atlas.Circle* ptr2 = (atlas.Circle*)NativeHeap.New(176u);
+                atlas.Circle* ptr2 = (atlas.Circle*)Module1.@new(176u);
                 bool constructed = false;
                 atlas.Circle* ptr;
                 try {
                     if (ptr2 != null) {
-                        ptr = atlas.Circle.Init(ptr2, centreX, centreY, radius);
+                        ptr = Module1.CircleConstruct(ptr2, centreX, centreY, radius);
                     }
                     else {
                         ptr = null;
@@ -101,7 +101,7 @@ namespace AtlasManaged
                 }
                 finally {
                     if (!constructed) {
-                        NativeHeap.Delete((void*)ptr2);
+                        Module1.delete((void*)ptr2);
                     }
                 }
                 this.m_pMember = (atlas.Geometry*)ptr;
@@ -127,12 +127,12 @@ namespace AtlasManaged
                 double centreY = si.GetDouble("CentreY");
                 double radius = si.GetDouble("Radius");
                 base.Filled = true;
-                atlas.Circle* ptr2 = (atlas.Circle*)NativeHeap.New(176u);
+                atlas.Circle* ptr2 = (atlas.Circle*)Module1.@new(176u);
                 bool constructed = false;
                 atlas.Circle* ptr;
                 try {
                     if (ptr2 != null) {
-                        ptr = atlas.Circle.Init(ptr2, centreX, centreY, radius);
+                        ptr = Module1.CircleConstruct(ptr2, centreX, centreY, radius);
                     }
                     else {
                         ptr = null;
@@ -141,7 +141,7 @@ namespace AtlasManaged
                 }
                 finally {
                     if (!constructed) {
-                        NativeHeap.Delete((void*)ptr2);
+                        Module1.delete((void*)ptr2);
                     }
                 }
                 this.m_pMember = (atlas.Geometry*)ptr;
@@ -203,9 +203,9 @@ namespace AtlasManaged
         {
             base.GetObjectData(si, sc);
             atlas.Circle* ptr = (atlas.Circle*)this.m_pMember;
-            si.AddValue("CentreX", *(double*)((byte*)atlas.Circle.GetCentre(ptr) + 8));
-            si.AddValue("CentreY", *(double*)((byte*)atlas.Circle.GetCentre(ptr) + 16));
-            si.AddValue("Radius", atlas.Circle.GetRadius(ptr));
+            si.AddValue("CentreX", *(double*)((byte*)Module1.CircleGetCenter(ptr) + 8));
+            si.AddValue("CentreY", *(double*)((byte*)Module1.CircleGetCenter(ptr) + 16));
+            si.AddValue("Radius", Module1.CircleGetRadius(ptr));
         }
 
         public override XmlSchema GetSchema()
@@ -219,12 +219,12 @@ namespace AtlasManaged
         /// </summary>
         public unsafe override void ReadXml(XmlReader reader, CultureInfo readingCulture)
         {
-            atlas.Circle* ptr2 = (atlas.Circle*)NativeHeap.New(176u);
+            atlas.Circle* ptr2 = (atlas.Circle*)Module1.@new(176u);
             bool constructed = false;
             atlas.Circle* ptr;
             try {
                 if (ptr2 != null) {
-                    ptr = atlas.Circle.Init(ptr2);
+                    ptr = Module1.CircleConstruct(ptr2);
                 }
                 else {
                     ptr = null;
@@ -233,7 +233,7 @@ namespace AtlasManaged
             }
             finally {
                 if (!constructed) {
-                    NativeHeap.Delete((void*)ptr2);
+                    Module1.delete((void*)ptr2);
                 }
             }
             this.m_pMember = (atlas.Geometry*)ptr;
@@ -241,8 +241,8 @@ namespace AtlasManaged
             double x = Double.Parse(reader.ReadElementString(), readingCulture);
             double y = Double.Parse(reader.ReadElementString(), readingCulture);
             double r = Double.Parse(reader.ReadElementString(), readingCulture);
-            atlas.Circle.SetCentre((atlas.Circle*)this.m_pMember, x, y);
-            atlas.Circle.SetRadius((atlas.Circle*)this.m_pMember, r);
+            Module1.CircleSetCenter((atlas.Circle*)this.m_pMember, x, y);
+            Module1.CircleSetRadius((atlas.Circle*)this.m_pMember, r);
         }
         /// <summary>
         /// The element order here is CentreX, CentreY, then Radius, which is the order ReadXml and
@@ -252,9 +252,9 @@ namespace AtlasManaged
         {
             base.WriteXml(writer, writeACD, writingCulture);
             atlas.Circle* ptr = (atlas.Circle*)this.m_pMember;
-            string value = (*(double*)((byte*)atlas.Circle.GetCentre(ptr) + 8)).ToString(writingCulture);
-            string value2 = (*(double*)((byte*)atlas.Circle.GetCentre(ptr) + 16)).ToString(writingCulture);
-            string value3 = atlas.Circle.GetRadius(ptr).ToString(writingCulture);
+            string value = (*(double*)((byte*)Module1.CircleGetCenter(ptr) + 8)).ToString(writingCulture);
+            string value2 = (*(double*)((byte*)Module1.CircleGetCenter(ptr) + 16)).ToString(writingCulture);
+            string value3 = Module1.CircleGetRadius(ptr).ToString(writingCulture);
             writer.WriteElementString("CentreX", value);
             writer.WriteElementString("CentreY", value2);
             writer.WriteElementString("Radius", value3);
@@ -283,12 +283,12 @@ namespace AtlasManaged
                 double centreX = Double.Parse(xmlNode.ChildNodes[2].InnerText);
                 double centreY = Double.Parse(xmlNode.ChildNodes[3].InnerText);
                 double radius = Double.Parse(xmlNode.ChildNodes[4].InnerText);
-                atlas.Circle* ptr3 = (atlas.Circle*)NativeHeap.New(176u);
+                atlas.Circle* ptr3 = (atlas.Circle*)Module1.@new(176u);
                 bool constructed = false;
                 atlas.Circle* ptr;
                 try {
                     if (ptr3 != null) {
-                        ptr = atlas.Circle.Init(ptr3, centreX, centreY, radius);
+                        ptr = Module1.CircleConstruct(ptr3, centreX, centreY, radius);
                     }
                     else {
                         ptr = null;
@@ -297,7 +297,7 @@ namespace AtlasManaged
                 }
                 finally {
                     if (!constructed) {
-                        NativeHeap.Delete((void*)ptr3);
+                        Module1.delete((void*)ptr3);
                     }
                 }
                 atlas.Circle* pCircle = ptr;
@@ -333,12 +333,12 @@ namespace AtlasManaged
             unsafe
             {
                 GraphicsPath graphicsPath = new GraphicsPath();
-                double num = atlas.Circle.GetRadius((atlas.Circle*)this.m_pMember) * 2;
-                double num2 = *(double*)((byte*)atlas.Circle.GetCentre((atlas.Circle*)this.m_pMember) + 16);
-                double num3 = atlas.Circle.GetRadius((atlas.Circle*)this.m_pMember);
-                double num4 = *(double*)((byte*)atlas.Circle.GetCentre((atlas.Circle*)this.m_pMember) + 8);
+                double num = Module1.CircleGetRadius((atlas.Circle*)this.m_pMember) * 2;
+                double num2 = *(double*)((byte*)Module1.CircleGetCenter((atlas.Circle*)this.m_pMember) + 16);
+                double num3 = Module1.CircleGetRadius((atlas.Circle*)this.m_pMember);
+                double num4 = *(double*)((byte*)Module1.CircleGetCenter((atlas.Circle*)this.m_pMember) + 8);
                 float num5 = (float)num;
-                graphicsPath.AddEllipse((float)(num4 - atlas.Circle.GetRadius((atlas.Circle*)this.m_pMember)), (float)(num2 - num3), num5, num5);
+                graphicsPath.AddEllipse((float)(num4 - Module1.CircleGetRadius((atlas.Circle*)this.m_pMember)), (float)(num2 - num3), num5, num5);
                 return graphicsPath;
             }
         }
@@ -367,6 +367,14 @@ namespace AtlasManaged
             finally {
                 base.Dispose(false);
             }
+        }
+        private void DestroyNative()
+        {
+            this.FinalizeNative();
+        }
+        private void FinalizeNative()
+        {
+            base.DeleteNative();
         }
     }
 }

@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Runtime.Serialization;
 using System.Drawing.Drawing2D;
-using ColourScheme;
 
 namespace AtlasManaged
 {
@@ -33,7 +32,7 @@ namespace AtlasManaged
 		public ManagedGroup(XmlNode XmlNode)
 		{
 			members = new List<ManagedGeometry>();
-			m_pMember = (atlas.Geometry*)CreateUnmanaged(XmlNode, members);
+			m_pMember = (atlas.Geometry*)ManagedShape.CreateUnmanaged(XmlNode, members);
 			Filled = true;
 		}
 
@@ -105,7 +104,7 @@ namespace AtlasManaged
 		/// </summary>
 		public override void Load(XmlNode XmlNode)
 		{
-			m_pMember = (atlas.Geometry*)CreateUnmanaged(XmlNode, members);
+			m_pMember = (atlas.Geometry*)ManagedShape.CreateUnmanaged(XmlNode, members);
 		}
 
 		public override void Save(XmlDocument doc)
@@ -162,8 +161,8 @@ namespace AtlasManaged
 		/// </summary>
 		public bool ShouldSplit
 		{
-			get { return NativeMethods.GetShouldSplit((atlas.Group*)m_pMember); }
-			set { NativeMethods.SetShouldSplit((atlas.Group*)m_pMember, value); }
+			get { return Module1.GroupGetFlag((atlas.Group*)m_pMember); }
+			set { Module1.GroupSetFlag((atlas.Group*)m_pMember, value); }
 		}
 
 		/// <summary>
@@ -194,6 +193,24 @@ namespace AtlasManaged
 					base.Dispose(false);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Disposes the managed members, each of which frees its own native object, then this
+		/// object's native group.
+		/// </summary>
+		private void DisposeManaged()
+		{
+			foreach (ManagedGeometry member in members)
+			{
+				member.Dispose();
+			}
+			DisposeNative();
+		}
+
+		private void DisposeNative()
+		{
+			DeleteNative();
 		}
 	}
 }

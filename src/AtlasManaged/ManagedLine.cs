@@ -31,7 +31,7 @@ namespace AtlasManaged
         {
             unsafe
             {
-                return atlas.Line.GetAngle((atlas.Line*)this.m_pMember);
+                return Module1.LineGetAngle((atlas.Line*)this.m_pMember);
             }
         }
 
@@ -76,12 +76,12 @@ namespace AtlasManaged
                 {
                     // Allocates 184 bytes, the size this file always uses for a native line; the
                     // same size appears in every line allocation here.
-                    atlas.Line* ptr2 = (atlas.Line*)NativeHeap.New(184u);
+                    atlas.Line* ptr2 = (atlas.Line*)Module1.@new(184u);
                     bool constructed = false;
                     atlas.Line* ptr5;
                     try {
                         if (ptr2 != null) {
-                            ptr5 = atlas.Line.Init(ptr2, startX, startY, endX, endY);
+                            ptr5 = Module1.LineConstruct(ptr2, startX, startY, endX, endY);
                         }
                         else {
                             ptr5 = null;
@@ -92,7 +92,7 @@ namespace AtlasManaged
                         // Init threw before completing, so the raw block is freed here to avoid
                         // leaking it.
                         if (!constructed) {
-                            NativeHeap.Delete((void*)ptr2);
+                            Module1.delete((void*)ptr2);
                         }
                     }
                     this.m_pMember = (atlas.Geometry*)ptr5;
@@ -142,12 +142,12 @@ namespace AtlasManaged
         {
             bool flag = false;
             try {
-                atlas.Line* ptr2 = (atlas.Line*)NativeHeap.New(184u);
+                atlas.Line* ptr2 = (atlas.Line*)Module1.@new(184u);
                 bool constructed = false;
                 atlas.Line* ptr;
                 try {
                     if (ptr2 != null) {
-                        ptr = atlas.Line.Init(ptr2, startX, startY, endX, endY);
+                        ptr = Module1.LineConstruct(ptr2, startX, startY, endX, endY);
                     }
                     else
                     {
@@ -157,7 +157,7 @@ namespace AtlasManaged
                 }
                 finally {
                     if (!constructed) {
-                        NativeHeap.Delete((void*)ptr2);
+                        Module1.delete((void*)ptr2);
                     }
                 }
                 this.m_pMember = (atlas.Geometry*)ptr;
@@ -283,12 +283,12 @@ namespace AtlasManaged
                 double startY = Double.Parse(xmlNode.ChildNodes[3].InnerText);
                 double endX = Double.Parse(xmlNode.ChildNodes[4].InnerText);
                 double endY = Double.Parse(xmlNode.ChildNodes[5].InnerText);
-                atlas.Line* ptr3 = (atlas.Line*)NativeHeap.New(184u);
+                atlas.Line* ptr3 = (atlas.Line*)Module1.@new(184u);
                 bool constructed = false;
                 atlas.Line* ptr;
                 try {
                     if (ptr3 != null) {
-                        ptr = atlas.Line.Init(ptr3, startX, startY, endX, endY);
+                        ptr = Module1.LineConstruct(ptr3, startX, startY, endX, endY);
                     }
                     else {
                         ptr = null;
@@ -297,7 +297,7 @@ namespace AtlasManaged
                 }
                 finally {
                     if (!constructed) {
-                        NativeHeap.Delete((void*)ptr3);
+                        Module1.delete((void*)ptr3);
                     }
                 }
                 atlas.Line* pLine = ptr;
@@ -330,7 +330,7 @@ namespace AtlasManaged
         {
             unsafe
             {
-                atlas.Line.OffsetLineAlongOwnInfinite((atlas.Line*)this.m_pMember, distance);
+                Module1.LineOffsetAlongOwnInfinite((atlas.Line*)this.m_pMember, distance);
             }
         }
         
@@ -366,6 +366,60 @@ namespace AtlasManaged
             finally {
                 base.Dispose(false);
             }
+        }
+        private void DestroyNative()
+        {
+            this.FinalizeNative();
+        }
+        private void FinalizeNative()
+        {
+            base.DeleteNative();
+        }
+        internal static readonly string[] EndNames = { "StartX", "StartY", "EndX", "EndY" };
+        /// <summary>
+        /// The native line's start X, start Y, end X and end Y, in the order the XML and the
+        /// serialized data hold them.
+        /// </summary>
+        internal static unsafe double[] GetEnds(atlas.Line* pLine)
+        {
+            atlas.Point start;
+            atlas.Point end;
+            Module1.LineGetStartPoint(pLine, &start);
+            Module1.LineGetEndPoint(pLine, &end);
+            return new double[] { *(double*)((byte*)&start + 8), *(double*)((byte*)&start + 16),
+                *(double*)((byte*)&end + 8), *(double*)((byte*)&end + 16) };
+        }
+        public unsafe override void GetObjectData(SerializationInfo si, StreamingContext sc)
+        {
+            base.GetObjectData(si, sc);
+            ManagedGeometry.AddValues(si, ManagedLine.EndNames, ManagedLine.GetEnds((atlas.Line*)this.m_pMember));
+        }
+        /// <summary>
+        /// StartX, StartY, EndX, EndY: the order CreateUnmanaged reads them.
+        /// </summary>
+        public unsafe override void WriteXml(XmlWriter writer, [MarshalAs(UnmanagedType.U1)] bool writeACD, CultureInfo writingCulture)
+        {
+            base.WriteXml(writer, writeACD, writingCulture);
+            ManagedGeometry.WriteValues(writer, ManagedLine.EndNames, ManagedLine.GetEnds((atlas.Line*)this.m_pMember), writingCulture);
+        }
+        public unsafe override GraphicsPath GetGraphicsPath()
+        {
+            double[] ends = ManagedLine.GetEnds((atlas.Line*)this.m_pMember);
+            GraphicsPath graphicsPath = new GraphicsPath();
+            graphicsPath.AddLine((float)ends[0], (float)ends[1], (float)ends[2], (float)ends[3]);
+            return graphicsPath;
+        }
+        /// <summary>
+        /// Swaps the ends, so the line runs the other way.
+        /// </summary>
+        public unsafe override void Reverse()
+        {
+            atlas.Point start;
+            atlas.Point end;
+            Module1.LineGetStartPoint((atlas.Line*)this.m_pMember, &start);
+            Module1.LineGetEndPoint((atlas.Line*)this.m_pMember, &end);
+            Module1.LineSetStartPoint((atlas.Line*)this.m_pMember, &end);
+            Module1.LineSetEndPoint((atlas.Line*)this.m_pMember, &start);
         }
     }
 }

@@ -41,19 +41,19 @@ namespace AtlasManaged
 				if (typeName == "AtlasManaged.ManagedLine")
 				{
 					members.Add((ManagedGeometry)entries.Value);
-					NativeMethods.AddMember((atlas.Path*)m_pMember, (atlas.Line*)members[index].GetGeometry());
+					Module1.PathAdd((atlas.Path*)m_pMember, (atlas.Line*)members[index].GetGeometry());
 					index++;
 				}
 				else if (typeName == "AtlasManaged.ManagedArc")
 				{
 					members.Add((ManagedGeometry)entries.Value);
-					NativeMethods.AddMember((atlas.Path*)m_pMember, (NativeArc*)members[index].GetGeometry());
+					Module1.PathAdd((atlas.Path*)m_pMember, (atlas.NativeArc*)members[index].GetGeometry());
 					index++;
 				}
 				else if (typeName == "AtlasManaged.ManagedPath")
 				{
 					members.Add((ManagedGeometry)entries.Value);
-					NativeMethods.AddMember((atlas.Path*)m_pMember, (atlas.Path*)members[index].GetGeometry());
+					Module1.PathAdd((atlas.Path*)m_pMember, (atlas.Path*)members[index].GetGeometry());
 					index++;
 				}
 			}
@@ -82,18 +82,18 @@ namespace AtlasManaged
 		/// </summary>
 		private static atlas.Path* AllocateNativePath()
 		{
-			atlas.Path* memory = (atlas.Path*)NativeMethods.New(NativePathSize);
+			atlas.Path* memory = (atlas.Path*)Module1.@new(NativePathSize);
 			if (memory == null)
 			{
 				return null;
 			}
 			try
 			{
-				return NativeMethods.ConstructPath(memory);
+				return Module1.PathConstruct(memory);
 			}
 			catch
 			{
-				NativeMethods.Delete(memory);
+				Module1.delete(memory);
 				throw;
 			}
 		}
@@ -179,7 +179,7 @@ namespace AtlasManaged
 					XmlNode child = xmlNode.ChildNodes[i];
 					if (child.Name.Equals("Line"))
 					{
-						NativeMethods.AddMember(path, ManagedLine.CreateUnmanaged(child));
+						Module1.PathAdd(path, ManagedLine.CreateUnmanaged(child));
 						if (managedList != null)
 						{
 							managedList.Add(new ManagedLine(child));
@@ -187,7 +187,7 @@ namespace AtlasManaged
 					}
 					else if (child.Name.Equals("Arc"))
 					{
-						NativeMethods.AddMember(path, ManagedArc.CreateUnmanaged(child));
+						Module1.PathAdd(path, ManagedArc.CreateUnmanaged(child));
 						if (managedList != null)
 						{
 							managedList.Add(new ManagedArc(child));
@@ -292,6 +292,54 @@ namespace AtlasManaged
 					base.Dispose(false);
 				}
 			}
+		}
+
+		public void AddMember(ManagedLine line)
+		{
+			members.Add(line);
+			Module1.PathAdd((atlas.Path*)m_pMember, (atlas.Line*)line.GetGeometry());
+		}
+
+		public void AddMember(ManagedArc arc)
+		{
+			members.Add(arc);
+			Module1.PathAdd((atlas.Path*)m_pMember, (atlas.NativeArc*)arc.GetGeometry());
+		}
+
+		public void AddMember(ManagedPath path)
+		{
+			members.Add(path);
+			Module1.PathAdd((atlas.Path*)m_pMember, (atlas.Path*)path.GetGeometry());
+		}
+
+		/// <summary>
+		/// Reverses each member and then their order, so the path runs the other way.
+		/// </summary>
+		public override void Reverse()
+		{
+			foreach (ManagedGeometry member in members)
+			{
+				member.Reverse();
+			}
+			members.Reverse();
+		}
+
+		/// <summary>
+		/// Disposes the managed members, each of which frees its own native object, then this
+		/// object's native path.
+		/// </summary>
+		private void DisposeManaged()
+		{
+			foreach (ManagedGeometry member in members)
+			{
+				member.Dispose();
+			}
+			DisposeNative();
+		}
+
+		private void DisposeNative()
+		{
+			DeleteNative();
 		}
 	}
 }

@@ -29,12 +29,12 @@ namespace AtlasManaged
             try {
                 base.Filled = true;
                 this._members = new List<ManagedGeometry>();
-                atlas.Polygon* ptr2 = (atlas.Polygon*)NativeHeap.New(152u);
+                atlas.Polygon* ptr2 = (atlas.Polygon*)Module1.@new(152u);
                 bool constructed = false;
                 atlas.Polygon* ptr;
                 try {
                     if (ptr2 != null) {
-                        ptr = atlas.Polygon.Init(ptr2);
+                        ptr = Module1.PolygonConstruct(ptr2);
                     }
                     else
                     {
@@ -44,7 +44,7 @@ namespace AtlasManaged
                 }
                 finally {
                     if (!constructed) {
-                        NativeHeap.Delete((void*)ptr2);
+                        Module1.delete((void*)ptr2);
                     }
                 }
                 this.m_pMember = (atlas.Geometry*)ptr;
@@ -59,17 +59,17 @@ namespace AtlasManaged
                             this._members.Add((ManagedGeometry)enumerator.Value);
                             // The native polygon receives the member's native geometry, which
                             // stays owned by the managed member kept in _members.
-                            atlas.Polygon.AddMember((atlas.Polygon*)this.m_pMember, (atlas.Line*)this._members[num].GetGeometry());
+                            Module1.PolygonAdd((atlas.Polygon*)this.m_pMember, (atlas.Line*)this._members[num].GetGeometry());
                             num++;
                         }
                         else if (enumerator.ObjectType.FullName == "AtlasManaged.ManagedArc") {
                             this._members.Add((ManagedGeometry)enumerator.Value);
-                            atlas.Polygon.AddMember((atlas.Polygon*)this.m_pMember, (NativeArc*)this._members[num].GetGeometry());
+                            Module1.PolygonAdd((atlas.Polygon*)this.m_pMember, (atlas.NativeArc*)this._members[num].GetGeometry());
                             num++;
                         }
                         else if (enumerator.ObjectType.FullName == "AtlasManaged.ManagedPath") {
                             this._members.Add((ManagedGeometry)enumerator.Value);
-                            atlas.Polygon.AddMember((atlas.Polygon*)this.m_pMember, (atlas.Path*)this._members[num].GetGeometry());
+                            Module1.PolygonAdd((atlas.Polygon*)this.m_pMember, (atlas.Path*)this._members[num].GetGeometry());
                             num++;
                         }
                     }
@@ -213,12 +213,12 @@ namespace AtlasManaged
             int geomID = Int32.Parse(xmlNode.ChildNodes[1].InnerText);
             try
             {
-                atlas.Polygon* ptr3 = (atlas.Polygon*)NativeHeap.New(152u);
+                atlas.Polygon* ptr3 = (atlas.Polygon*)Module1.@new(152u);
                 bool constructed = false;
                 atlas.Polygon* ptr;
                 try {
                     if (ptr3 != null) {
-                        ptr = atlas.Polygon.Init(ptr3);
+                        ptr = Module1.PolygonConstruct(ptr3);
                     }
                     else {
                         ptr = null;
@@ -227,7 +227,7 @@ namespace AtlasManaged
                 }
                 finally {
                     if (!constructed) {
-                        NativeHeap.Delete((void*)ptr3);
+                        Module1.delete((void*)ptr3);
                     }
                 }
                 atlas.Polygon* ptr2 = ptr;
@@ -239,14 +239,14 @@ namespace AtlasManaged
                     if (xmlNode2.Name.Equals("Line")) {
                         // Each member is parsed twice: once for the native polygon and once for
                         // the managed wrapper, so the two are separate native objects.
-                        atlas.Polygon.AddMember(ptr2, ManagedLine.CreateUnmanaged(xmlNode2));
+                        Module1.PolygonAdd(ptr2, ManagedLine.CreateUnmanaged(xmlNode2));
                         if (managedGeom != null) {
                             managedGeom.Add(new ManagedLine(xmlNode2));
                         }
                     }
                     else {
                         if (xmlNode2.Name.Equals("Arc")) {
-                            atlas.Polygon.AddMember(ptr2, ManagedArc.CreateUnmanaged(xmlNode2));
+                            Module1.PolygonAdd(ptr2, ManagedArc.CreateUnmanaged(xmlNode2));
                             if (managedGeom != null) {
                                 managedGeom.Add(new ManagedArc(xmlNode2));
                             }
@@ -255,7 +255,7 @@ namespace AtlasManaged
                             if (!xmlNode2.Name.Equals("Path")) {
                                 throw new Exception("unknown element on polygon load");
                             }
-                            atlas.Polygon.AddMember(ptr2, ManagedPath.CreateUnmanaged(xmlNode2, null));
+                            Module1.PolygonAdd(ptr2, ManagedPath.CreateUnmanaged(xmlNode2, null));
                             if (managedGeom != null) {
                                 managedGeom.Add(new ManagedPath(xmlNode2));
                             }
@@ -362,6 +362,40 @@ namespace AtlasManaged
             finally {
                 base.Dispose(false);
             }
+        }
+        /// <summary>
+        /// Takes over a native polygon whose members are lines, such as RectToPolygon makes; each
+        /// edge is wrapped in a ManagedLine that then owns it.
+        /// </summary>
+        public unsafe ManagedPolygon(atlas.Polygon* pPolygon)
+        {
+            bool flag = false;
+            try {
+                this._members = new List<ManagedGeometry>();
+                int count = Module1.PolygonGetCount(pPolygon);
+                for (int i = 0; i < count; i++) {
+                    this._members.Add(new ManagedLine((atlas.Line*)Module1.PolygonGetMember(pPolygon, i)));
+                }
+                this.m_pMember = (atlas.Geometry*)pPolygon;
+                base.Filled = true;
+                flag = true;
+            }
+            finally {
+                if (!flag) {
+                    base.Dispose(true);
+                }
+            }
+        }
+        private void DestroyNative()
+        {
+            foreach (ManagedGeometry member in this._members) {
+                member.Dispose();
+            }
+            this.FinalizeNative();
+        }
+        private void FinalizeNative()
+        {
+            base.DeleteNative();
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
 using System.Globalization;
 
 using System.Drawing;
@@ -20,13 +21,13 @@ namespace AtlasManaged
     public partial class ManagedRectangle : ManagedGeometry
     {
         /// <summary>
-        /// This reads X from the bottom-right point at offset 8, not from the top-left point.
+        /// X is read at offset 8 of the top-left point.
         /// </summary>
         public unsafe double TopLeftX
         {
             get
             {
-                return *(double*)((byte*)atlas.Rect.GetBottomRight((atlas.Rect*)this.m_pMember) + 8);
+                return *(double*)((byte*)Module1.RectGetMinPoint((atlas.Rect*)this.m_pMember) + 8);
             }
         }
         /// <summary>
@@ -36,7 +37,7 @@ namespace AtlasManaged
         {
             get
             {
-                return *(double*)((byte*)atlas.Rect.GetTopLeft((atlas.Rect*)this.m_pMember) + 16);
+                return *(double*)((byte*)Module1.RectGetMinPoint((atlas.Rect*)this.m_pMember) + 16);
             }
         }
         public unsafe ManagedRectangle(XmlNode XmlNode)
@@ -94,7 +95,7 @@ namespace AtlasManaged
         /// </summary>
         public unsafe ManagedPolygon GetPolygon()
         {
-            ManagedPolygon managedPolygon = new ManagedPolygon(atlas.Rect.GeneratePolygon((atlas.Rect*)this.m_pMember));
+            ManagedPolygon managedPolygon = new ManagedPolygon(Module1.RectToPolygon((atlas.Rect*)this.m_pMember));
             Color colour = base.Colour;
             managedPolygon.Colour = colour;
             Color lineColour = base.LineColour;
@@ -162,6 +163,102 @@ namespace AtlasManaged
             finally {
                 base.Dispose(false);
             }
+        }
+        /// <summary>
+        /// Byte size of the native rectangle; it has to match the native layout.
+        /// </summary>
+        private const uint NativeRectSize = 128;
+        private static readonly string[] ValueNames = { "X", "Y", "Width", "Height" };
+
+        public unsafe ManagedRectangle(SerializationInfo si, StreamingContext sc)
+            : base(si, sc)
+        {
+            this.m_pMember = (atlas.Geometry*)ManagedRectangle.ConstructNative(si.GetDouble("X"), si.GetDouble("Y"), si.GetDouble("Width"), si.GetDouble("Height"));
+            this.m_pMember->GeomID = si.GetInt32("GeomID");
+        }
+        /// <summary>
+        /// X, Y (the top-left corner), Width and Height, in the order the XML and the serialized
+        /// data hold them.
+        /// </summary>
+        private unsafe double[] GetValues()
+        {
+            atlas.Point* min = Module1.RectGetMinPoint((atlas.Rect*)this.m_pMember);
+            atlas.Point* max = Module1.RectGetMaxPoint((atlas.Rect*)this.m_pMember);
+            double x = *(double*)((byte*)min + 8);
+            double y = *(double*)((byte*)min + 16);
+            return new double[] { x, y, *(double*)((byte*)max + 8) - x, *(double*)((byte*)max + 16) - y };
+        }
+        private static unsafe atlas.Rect* ConstructNative(double x, double y, double width, double height)
+        {
+            atlas.Rect* ptr2 = (atlas.Rect*)Module1.@new(NativeRectSize);
+            bool constructed = false;
+            atlas.Rect* ptr;
+            try {
+                if (ptr2 != null) {
+                    ptr = Module1.RectConstruct(ptr2);
+                    atlas.Point origin;
+                    Module1.PointConstruct(&origin, x, y);
+                    Module1.RectSetOrigin(ptr, &origin);
+                    Module1.RectSetSize(ptr, width, height);
+                }
+                else {
+                    ptr = null;
+                }
+                constructed = true;
+            }
+            finally {
+                if (!constructed) {
+                    Module1.delete((void*)ptr2);
+                }
+            }
+            return ptr;
+        }
+        /// <summary>
+        /// Child 1 is the GeomID and children 2 to 5 are the top-left X and Y, the width and the
+        /// height. Parsing uses the current culture.
+        /// </summary>
+        public static unsafe atlas.Rect* CreateUnmanaged(XmlNode xmlNode)
+        {
+            int geomID = Int32.Parse(xmlNode.ChildNodes[1].InnerText);
+            try
+            {
+                double x = Double.Parse(xmlNode.ChildNodes[2].InnerText);
+                double y = Double.Parse(xmlNode.ChildNodes[3].InnerText);
+                double width = Double.Parse(xmlNode.ChildNodes[4].InnerText);
+                double height = Double.Parse(xmlNode.ChildNodes[5].InnerText);
+                atlas.Rect* pRect = ManagedRectangle.ConstructNative(x, y, width, height);
+                ((atlas.Geometry*)pRect)->GeomID = geomID;
+                return pRect;
+            }
+            catch (Exception innerException)
+            {
+                throw new ApplicationException(string.Format("Error loading ManagedRectangle GeomID = {0}", geomID), innerException);
+            }
+        }
+        public override void GetObjectData(SerializationInfo si, StreamingContext sc)
+        {
+            base.GetObjectData(si, sc);
+            ManagedGeometry.AddValues(si, ValueNames, this.GetValues());
+        }
+        public override void WriteXml(XmlWriter writer, [MarshalAs(UnmanagedType.U1)] bool writeACD, CultureInfo writingCulture)
+        {
+            base.WriteXml(writer, writeACD, writingCulture);
+            ManagedGeometry.WriteValues(writer, ValueNames, this.GetValues(), writingCulture);
+        }
+        public override GraphicsPath GetGraphicsPath()
+        {
+            double[] values = this.GetValues();
+            GraphicsPath graphicsPath = new GraphicsPath();
+            graphicsPath.AddRectangle(new RectangleF((float)values[0], (float)values[1], (float)values[2], (float)values[3]));
+            return graphicsPath;
+        }
+        private void DestroyNative()
+        {
+            this.FinalizeNative();
+        }
+        private void FinalizeNative()
+        {
+            base.DeleteNative();
         }
     }
 }

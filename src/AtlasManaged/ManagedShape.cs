@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Runtime.Serialization;
 using System.Drawing.Drawing2D;
-using ColourScheme;
 
 namespace AtlasManaged
 {
@@ -53,19 +52,19 @@ namespace AtlasManaged
 				if (typeName == "AtlasManaged.ManagedRectangle")
 				{
 					members.Add((ManagedGeometry)entries.Value);
-					NativeMethods.AddMember((atlas.Shape*)m_pMember, (atlas.Rect*)members[index].GetGeometry());
+					Module1.ShapeAdd((atlas.Shape*)m_pMember, (atlas.Rect*)members[index].GetGeometry());
 					index++;
 				}
 				else if (typeName == "AtlasManaged.ManagedPolygon")
 				{
 					members.Add((ManagedGeometry)entries.Value);
-					NativeMethods.AddMember((atlas.Shape*)m_pMember, (atlas.Polygon*)members[index].GetGeometry());
+					Module1.ShapeAdd((atlas.Shape*)m_pMember, (atlas.Polygon*)members[index].GetGeometry());
 					index++;
 				}
 				else if (typeName == "AtlasManaged.ManagedCircle")
 				{
 					members.Add((ManagedGeometry)entries.Value);
-					NativeMethods.AddMember((atlas.Shape*)m_pMember, (atlas.Circle*)members[index].GetGeometry());
+					Module1.ShapeAdd((atlas.Shape*)m_pMember, (atlas.Circle*)members[index].GetGeometry());
 					index++;
 				}
 			}
@@ -92,18 +91,18 @@ namespace AtlasManaged
 		/// </summary>
 		private static atlas.Shape* AllocateNativeShape()
 		{
-			atlas.Shape* memory = (atlas.Shape*)NativeMethods.New(NativeShapeSize);
+			atlas.Shape* memory = (atlas.Shape*)Module1.@new(NativeShapeSize);
 			if (memory == null)
 			{
 				return null;
 			}
 			try
 			{
-				return NativeMethods.ConstructShape(memory);
+				return Module1.ShapeConstruct(memory);
 			}
 			catch
 			{
-				NativeMethods.Delete(memory);
+				Module1.delete(memory);
 				throw;
 			}
 		}
@@ -200,7 +199,7 @@ namespace AtlasManaged
 					{
 						// Each XML member is parsed twice: once into a native object for the shape
 						// and once into a managed wrapper for managedList.
-						NativeMethods.AddMember(shape, ManagedCircle.CreateUnmanaged(child));
+						Module1.ShapeAdd(shape, ManagedCircle.CreateUnmanaged(child));
 						if (managedList != null)
 						{
 							managedList.Add(new ManagedCircle(child));
@@ -208,7 +207,7 @@ namespace AtlasManaged
 					}
 					else if (child.Name.Equals("Polygon"))
 					{
-						NativeMethods.AddMember(shape, ManagedPolygon.CreateUnmanaged(child, null));
+						Module1.ShapeAdd(shape, ManagedPolygon.CreateUnmanaged(child, null));
 						if (managedList != null)
 						{
 							managedList.Add(new ManagedPolygon(child));
@@ -216,7 +215,7 @@ namespace AtlasManaged
 					}
 					else if (child.Name.Equals("Rectangle"))
 					{
-						NativeMethods.AddMember(shape, ManagedRectangle.CreateUnmanaged(child));
+						Module1.ShapeAdd(shape, ManagedRectangle.CreateUnmanaged(child));
 						if (managedList != null)
 						{
 							managedList.Add(new ManagedRectangle(child));
@@ -308,6 +307,24 @@ namespace AtlasManaged
 					base.Dispose(false);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Disposes the managed members, each of which frees its own native object, then this
+		/// object's native shape.
+		/// </summary>
+		private void DisposeManaged()
+		{
+			foreach (ManagedGeometry member in members)
+			{
+				member.Dispose();
+			}
+			DisposeNative();
+		}
+
+		private void DisposeNative()
+		{
+			DeleteNative();
 		}
 	}
 }

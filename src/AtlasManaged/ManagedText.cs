@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
@@ -10,6 +11,7 @@ using System.Xml;
 using System.Xml.Schema;
 
 using UnitsHelper;
+using Point = UnitsHelper.Point;
 
 namespace AtlasManaged
 {
@@ -69,13 +71,10 @@ namespace AtlasManaged
 					else
 					{
 						s = d.Substring( 0, nIndex );
-						// Removing nIndex + 2 assumes a two-character newline; where
-						// Environment.NewLine is a single character this drops the first character
-						// of the next line.
-						d = d.Remove( 0, nIndex + 2 ); // Remove text and newline
+						d = d.Remove( 0, nIndex + Environment.NewLine.Length ); // Remove text and newline
 					}
 
-					// Empty segments are skipped, so "A\r\n\r\nBC" gives two lines, "A" and "BC",
+					// Empty segments are skipped, so "A", NewLine, NewLine, "BC" gives two lines, "A" and "BC",
 					// and LongestLine becomes 2.
 					if( s != String.Empty )
 					{
@@ -133,7 +132,7 @@ namespace AtlasManaged
         {
             // Casts m_pMember to a line without a null check; an instance made by the
             // parameterless constructor and never loaded has no native object here.
-            return ((atlas.Line*)m_pMember)->GetAngle();
+            return Module1.LineGetAngle( (atlas.Line*)m_pMember );
         }
 
 		#region Construction Methods
@@ -148,19 +147,20 @@ namespace AtlasManaged
 				double dStartY = si.GetDouble( "StartY" );
 				double dEndX = si.GetDouble( "EndX" );
 				double dEndY = si.GetDouble( "EndY" );
+				m_TextLines = new List<string>();
 
 
 				// The native line is allocated and constructed before m_pMember is set, so a
 				// failure in construct or Init frees it in the finally rather than leaving it
 				// owned by this object.
-				atlas.Line* pLine = (atlas.Line*)NativeModule.@new( (uint)sizeof( atlas.Line ) );
+				atlas.Line* pLine = (atlas.Line*)Module1.@new( (uint)sizeof( atlas.Line ) );
 				bool bConstructed = false;
 				try
 				{
 					if( pLine != null )
 					{
-						pLine->construct();
-						pLine->Init( dStartX, dStartY, dEndX, dEndY );
+						Module1.LineConstruct( pLine );
+						Module1.LineConstruct( pLine, dStartX, dStartY, dEndX, dEndY );
 					}
 					// Also set when the allocation returned null, so a null pointer goes on to
 					// m_pMember and the GeomID write below dereferences it.
@@ -170,7 +170,7 @@ namespace AtlasManaged
 				{
 					if( !bConstructed )
 					{
-						NativeModule.delete( pLine );
+						Module1.delete( pLine );
 					}
 				}
 
@@ -206,9 +206,10 @@ namespace AtlasManaged
 		{
 			try
 			{
-				// The native line is taken over as given; the text argument is not stored, so
-				// TextLines is never set up by this constructor.
+				// The native line is taken over as given.
 				m_pMember = (atlas.Geometry*)pLine;
+				m_TextLines = new List<string>();
+				Label = text;
 				Filled = true;
 				Colour = Color.DarkGray;
 				LineColour = Color.Gray;
@@ -228,6 +229,35 @@ namespace AtlasManaged
 		}
 
 		/// <summary>
+		/// Sets up a new label: the fields the other constructors set, its lines, font, height and
+		/// spacing, alignment point 1 at the start, and its native line from the start along the
+		/// angle (radians), as long as its longest line at one text height a character.
+		/// </summary>
+		private void Init( string text, FontFamily font, double textHeight, double lineSpacingFactor, double startX, double startY,
+			double angle, bool bMText )
+		{
+			Filled = true;
+			Colour = Color.DarkGray;
+			LineColour = Color.Gray;
+			m_bDrawLine = true;
+			m_bMirrored = false;
+			m_DxfText = null;
+			m_Symbol = null;
+
+			m_TextLines = new List<string>();
+			Label = text;
+			m_Font = font;
+			m_TextHeight = textHeight;
+			m_LineSpacingFactor = lineSpacingFactor;
+			m_AlignmentPoint1 = new Point( startX, startY );
+
+			atlas.Line* pLine = (atlas.Line*)Module1.@new( (uint)sizeof( atlas.Line ) );
+			Module1.LineConstruct( pLine, startX, startY, startX + m_LongestLine * textHeight, startY );
+			Module1.LineSetAngle( pLine, angle );
+			m_pMember = (atlas.Geometry*)pLine;
+		}
+
+		/// <summary>
 		/// Constructor used by the managed side to load from XML
 		/// </summary>
 		/// <param name="XmlNode"></param>
@@ -236,6 +266,7 @@ namespace AtlasManaged
 			try
 			{
 				m_pMember = (atlas.Geometry*)CreateUnmanaged( XmlNode );
+				m_TextLines = new List<string>();
 				Filled = true;
 				Colour = Color.DarkGray;
 				LineColour = Color.Gray;
@@ -336,6 +367,18 @@ namespace AtlasManaged
 			WriteXml( writer, false, writingCulture );
 		}
 
+		public override void WriteXml( XmlWriter writer, [MarshalAs( UnmanagedType.U1 )] bool writeACD, System.Globalization.CultureInfo writingCulture )
+		{
+			base.WriteXml( writer, writeACD, writingCulture );
+			WriteValues( writer, ManagedLine.EndNames, ManagedLine.GetEnds( (atlas.Line*)m_pMember ), writingCulture );
+		}
+
+		public override void GetObjectData( SerializationInfo si, StreamingContext sc )
+		{
+			base.GetObjectData( si, sc );
+			AddValues( si, ManagedLine.EndNames, ManagedLine.GetEnds( (atlas.Line*)m_pMember ) );
+		}
+
 		public override void Load( XmlNode XmlNode )
 		{
 			// Replaces m_pMember without releasing any native object it held before.
@@ -366,14 +409,14 @@ namespace AtlasManaged
 				endX = double.Parse( xmlNode.ChildNodes[4].InnerText );
 				endY = double.Parse( xmlNode.ChildNodes[5].InnerText );
 
-				atlas.Line* pLine = (atlas.Line*)NativeModule.@new( (uint)sizeof( atlas.Line ) );
+				atlas.Line* pLine = (atlas.Line*)Module1.@new( (uint)sizeof( atlas.Line ) );
 				bool bConstructed = false;
 				try
 				{
 					if( pLine != null )
 					{
-						pLine->construct();
-						pLine->Init( startX, startY, endX, endY );
+						Module1.LineConstruct( pLine );
+						Module1.LineConstruct( pLine, startX, startY, endX, endY );
 					}
 					bConstructed = true;
 				}
@@ -381,7 +424,7 @@ namespace AtlasManaged
 				{
 					if( !bConstructed )
 					{
-						NativeModule.delete( pLine );
+						Module1.delete( pLine );
 					}
 				}
 
@@ -453,6 +496,45 @@ namespace AtlasManaged
 					base.Dispose( false );
 				}
 			}
+		}
+
+		/// <summary>
+		/// Its text lines in its font at its height, each next line one line spacing (height times
+		/// spacing factor) further, from alignment point 1 and turned about it by its angle; then
+		/// its line when DrawLine is set.
+		/// </summary>
+		public override GraphicsPath GetGraphicsPath()
+		{
+			GraphicsPath path = new GraphicsPath();
+			PointF origin = new PointF( (float)m_AlignmentPoint1.X, (float)m_AlignmentPoint1.Y );
+			double lineSpacing = m_TextHeight * m_LineSpacingFactor;
+			for( int i = 0; i < m_TextLines.Count; i++ )
+			{
+				path.AddString( m_TextLines[i], m_Font, (int)FontStyle.Regular, (float)m_TextHeight,
+					new PointF( origin.X, (float)( origin.Y + i * lineSpacing ) ), StringFormat.GenericTypographic );
+			}
+			using( Matrix turn = new Matrix() )
+			{
+				turn.RotateAt( (float)( GetAngle() * 180 / Math.PI ), origin );
+				path.Transform( turn );
+			}
+			if( m_bDrawLine )
+			{
+				double[] ends = ManagedLine.GetEnds( (atlas.Line*)m_pMember );
+				path.StartFigure();
+				path.AddLine( (float)ends[0], (float)ends[1], (float)ends[2], (float)ends[3] );
+			}
+			return path;
+		}
+
+		private void DisposeManagedResources()
+		{
+			DisposeUnmanagedResources();
+		}
+
+		private void DisposeUnmanagedResources()
+		{
+			DeleteNative();
 		}
 	}
 

@@ -83,9 +83,14 @@ namespace MercuryManaged
 			m_bCNSResult = false;
 		}
 
+		~OutputMessageNET()
+		{
+			Dispose(false);
+		}
+
 		public int GetInstanceID()
 		{
-			return NativeMethods.GetInstanceID((message.Message*)m_pOutputMessage);
+			return Module1.MessageGetInstanceID((message.Message*)m_pOutputMessage);
 		}
 
 		public mercury.OutputMessage* GetMessage()
@@ -95,7 +100,7 @@ namespace MercuryManaged
 
 		public int GetNestedSheetCount()
 		{
-			return NativeMethods.GetNestedSheetCount(m_pOutputMessage);
+			return Module1.OutputMessageGetCount(m_pOutputMessage);
 		}
 
 		/// <summary>
@@ -108,7 +113,7 @@ namespace MercuryManaged
 
 		public double Evaluation
 		{
-			get { return NativeMethods.GetEvaluation(m_pOutputMessage); }
+			get { return Module1.OutputMessageGetUtilization(m_pOutputMessage); }
 		}
 
 		public bool IsCNS
@@ -139,6 +144,23 @@ namespace MercuryManaged
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		/// <summary>
+		/// The message holds nothing managed, so both paths free the native message, once.
+		/// </summary>
+		private void DisposeManaged()
+		{
+			DisposeNative();
+		}
+
+		private void DisposeNative()
+		{
+			if (m_pOutputMessage != null)
+			{
+				Module1.delete(m_pOutputMessage);
+				m_pOutputMessage = null;
+			}
+		}
 	}
 
 	public unsafe partial class ProblemDefinitionNET : IDisposable
@@ -158,6 +180,22 @@ namespace MercuryManaged
 		private mercury.ProblemDefinition* m_pProblemDefinition;
 
 		/// <summary>
+		/// Byte size of the native definition; it has to match the native layout.
+		/// </summary>
+		private const uint NativeProblemDefinitionSize = 16;
+
+		public ProblemDefinitionNET()
+		{
+			mercury.ProblemDefinition* memory = (mercury.ProblemDefinition*)Module1.@new(NativeProblemDefinitionSize);
+			m_pProblemDefinition = Module1.ProblemDefinitionConstruct(memory, 0.0);
+		}
+
+		~ProblemDefinitionNET()
+		{
+			Dispose(false);
+		}
+
+		/// <summary>
 		/// Returns the raw native pointer; the wrapper still owns it and disposal may free it.
 		/// </summary>
 		public mercury.ProblemDefinition* GetDefinition()
@@ -167,7 +205,7 @@ namespace MercuryManaged
 
 		public void SetCustomSort(bool bCustomSort)
 		{
-			NativeMethods.SetCustomSort(m_pProblemDefinition, bCustomSort);
+			Module1.ProblemSetCustomSort(m_pProblemDefinition, bCustomSort);
 		}
 
 		public double ShapeSpacing
@@ -208,6 +246,20 @@ namespace MercuryManaged
 		{
 			Dispose(true);
 			GC.SuppressFinalize(this);
+		}
+
+		private void DisposeManaged()
+		{
+			DisposeNative();
+		}
+
+		private void DisposeNative()
+		{
+			if (m_pProblemDefinition != null)
+			{
+				Module1.delete(m_pProblemDefinition);
+				m_pProblemDefinition = null;
+			}
 		}
 	}
 }

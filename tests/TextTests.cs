@@ -15,9 +15,9 @@ namespace AtlasManaged.Tests
 		[Fact]
 		public void LabelSplitsOnNewLineAndDropsEmptyLines()
 		{
-			ManagedText text = Label("AB" + Environment.NewLine + Environment.NewLine + "CDE");
+			ManagedText text = Label("AB" + Environment.NewLine + Environment.NewLine + "CDE" + Environment.NewLine + "F");
 
-			Assert.Equal(new[] { "AB", "CDE" }, text.TextLines);
+			Assert.Equal(new[] { "AB", "CDE", "F" }, text.TextLines);
 			Assert.Equal(3, text.LongestLine);
 		}
 

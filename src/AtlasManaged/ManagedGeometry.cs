@@ -141,6 +141,17 @@ namespace AtlasManaged
 		}
 
 		/// <summary>
+		/// A composite's members are its own: disposing it disposes them.
+		/// </summary>
+		protected static void DisposeMembers(List<ManagedGeometry> members)
+		{
+			foreach (ManagedGeometry member in members)
+			{
+				member.Dispose();
+			}
+		}
+
+		/// <summary>
 		/// The kinds free their native objects before calling this; what a failed constructor left
 		/// behind is freed here.
 		/// </summary>

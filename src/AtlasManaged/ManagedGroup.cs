@@ -201,10 +201,7 @@ namespace AtlasManaged
 		/// </summary>
 		private void DisposeManaged()
 		{
-			foreach (ManagedGeometry member in members)
-			{
-				member.Dispose();
-			}
+			DisposeMembers(members);
 			DisposeNative();
 		}
 

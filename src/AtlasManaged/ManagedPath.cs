@@ -330,10 +330,7 @@ namespace AtlasManaged
 		/// </summary>
 		private void DisposeManaged()
 		{
-			foreach (ManagedGeometry member in members)
-			{
-				member.Dispose();
-			}
+			DisposeMembers(members);
 			DisposeNative();
 		}
 

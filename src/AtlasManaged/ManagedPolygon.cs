@@ -388,9 +388,7 @@ namespace AtlasManaged
         }
         private void DestroyNative()
         {
-            foreach (ManagedGeometry member in this._members) {
-                member.Dispose();
-            }
+            ManagedGeometry.DisposeMembers(this._members);
             this.FinalizeNative();
         }
         private void FinalizeNative()

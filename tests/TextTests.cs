@@ -81,5 +81,16 @@ namespace AtlasManaged.Tests
 			Assert.Equal(Documents.Write(text, true), Documents.Write(loaded, true));
 			Assert.Empty(loaded.TextLines);
 		}
+
+		[Fact]
+		public void TextWithoutFontDrawsItsLineAlone()
+		{
+			ManagedText loaded = new ManagedText(Documents.Node(Documents.Write(Label("AB"), true)));
+			atlas.Line* line = Module1.LineConstruct((atlas.Line*)Module1.@new((uint)sizeof(atlas.Line)), 1, 2, 1, 7);
+			ManagedText fromLine = new ManagedText("X" + Environment.NewLine + "Y", line);
+
+			Assert.Equal(new RectangleF(3, 4, 20, 0), loaded.GetGraphicsPath().GetBounds());
+			Assert.Equal(new RectangleF(1, 2, 0, 5), fromLine.GetGraphicsPath().GetBounds());
+		}
 	}
 }

@@ -499,28 +499,32 @@ namespace AtlasManaged
 		}
 
 		/// <summary>
-		/// Its text lines in its font at its height, each next line one line spacing (height times
-		/// spacing factor) further, from alignment point 1 and turned about it by its angle; then
-		/// its line when DrawLine is set.
+		/// When it has a font, its text lines in that font at its height, each next line one line
+		/// spacing (height times spacing factor) further, from the start of its native line and
+		/// turned about it by its angle; then its line when DrawLine is set. A text without a font
+		/// (from XML, serialized data or a native line) draws its line alone.
 		/// </summary>
 		public override GraphicsPath GetGraphicsPath()
 		{
 			GraphicsPath path = new GraphicsPath();
-			PointF origin = new PointF( (float)m_AlignmentPoint1.X, (float)m_AlignmentPoint1.Y );
-			double lineSpacing = m_TextHeight * m_LineSpacingFactor;
-			for( int i = 0; i < m_TextLines.Count; i++ )
+			double[] ends = ManagedLine.GetEnds( (atlas.Line*)m_pMember );
+			PointF origin = new PointF( (float)ends[0], (float)ends[1] );
+			if( m_Font != null )
 			{
-				path.AddString( m_TextLines[i], m_Font, (int)FontStyle.Regular, (float)m_TextHeight,
-					new PointF( origin.X, (float)( origin.Y + i * lineSpacing ) ), StringFormat.GenericTypographic );
-			}
-			using( Matrix turn = new Matrix() )
-			{
-				turn.RotateAt( (float)( GetAngle() * 180 / Math.PI ), origin );
-				path.Transform( turn );
+				double lineSpacing = m_TextHeight * m_LineSpacingFactor;
+				for( int i = 0; i < m_TextLines.Count; i++ )
+				{
+					path.AddString( m_TextLines[i], m_Font, (int)FontStyle.Regular, (float)m_TextHeight,
+						new PointF( origin.X, (float)( origin.Y + i * lineSpacing ) ), StringFormat.GenericTypographic );
+				}
+				using( Matrix turn = new Matrix() )
+				{
+					turn.RotateAt( (float)( GetAngle() * 180 / Math.PI ), origin );
+					path.Transform( turn );
+				}
 			}
 			if( m_bDrawLine )
 			{
-				double[] ends = ManagedLine.GetEnds( (atlas.Line*)m_pMember );
 				path.StartFigure();
 				path.AddLine( (float)ends[0], (float)ends[1], (float)ends[2], (float)ends[3] );
 			}

@@ -182,10 +182,9 @@ namespace AtlasManaged
         /// </summary>
         private unsafe double[] GetValues()
         {
-            atlas.Point* min = Module1.RectGetMinPoint((atlas.Rect*)this.m_pMember);
             atlas.Point* max = Module1.RectGetMaxPoint((atlas.Rect*)this.m_pMember);
-            double x = *(double*)((byte*)min + 8);
-            double y = *(double*)((byte*)min + 16);
+            double x = this.TopLeftX;
+            double y = this.TopLeftY;
             return new double[] { x, y, *(double*)((byte*)max + 8) - x, *(double*)((byte*)max + 16) - y };
         }
         private static unsafe atlas.Rect* ConstructNative(double x, double y, double width, double height)

@@ -52,7 +52,9 @@ namespace AtlasManaged.Tests
 		{
 			RoundTrip(Documents.Sample()[4]);
 			RoundTrip(new ManagedLine(1, 2, 3, 4));
-			RoundTrip(new ManagedText("A", FontFamily.GenericSansSerif, 2, 1, 3, 4, 0.5, false));
+			ManagedText text = RoundTrip(new ManagedText("A", FontFamily.GenericSansSerif, 2, 1, 3, 4, 0.5, false));
+			text.Label = "B";
+			Assert.Equal(new[] { "B" }, text.TextLines);
 		}
 
 		[Fact]

@@ -136,6 +136,7 @@ namespace AtlasManaged
 			{
 				GraphicsPath memberPath = members[i].GetGraphicsPath();
 				path.AddPath(memberPath, false);
+				memberPath.Dispose();
 			}
 			return path;
 		}

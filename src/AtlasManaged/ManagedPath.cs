@@ -153,6 +153,7 @@ namespace AtlasManaged
 
 		public override void Load(XmlNode XmlNode)
 		{
+			DeleteNative();
 			m_pMember = (atlas.Geometry*)CreateUnmanaged(XmlNode, members);
 		}
 
@@ -168,9 +169,10 @@ namespace AtlasManaged
 		{
 			// Read outside the try, so a bad id escapes without the wrapping message.
 			int geomID = int.Parse(xmlNode.ChildNodes[1].InnerText);
+			atlas.Path* path = null;
 			try
 			{
-				atlas.Path* path = AllocateNativePath();
+				path = AllocateNativePath();
 				*(int*)((byte*)path + GeomIdOffset) = geomID;
 
 				int count = xmlNode.ChildNodes.Count;
@@ -202,6 +204,11 @@ namespace AtlasManaged
 			}
 			catch (Exception ex)
 			{
+				if (path != null)
+				{
+					Module1.GeometryDestruct((atlas.Geometry*)path);
+					Module1.delete(path);
+				}
 				throw new ApplicationException(string.Format("Error loading ManagedPath GeomID = {0}", geomID), ex);
 			}
 		}
@@ -253,6 +260,7 @@ namespace AtlasManaged
 			{
 				GraphicsPath memberPath = members[i].GetGraphicsPath();
 				path.AddPath(memberPath, true);
+				memberPath.Dispose();
 			}
 			return path;
 		}

@@ -211,6 +211,7 @@ namespace AtlasManaged
         public static unsafe atlas.Polygon* CreateUnmanaged(XmlNode xmlNode, List<ManagedGeometry> managedGeom)
         {
             int geomID = Int32.Parse(xmlNode.ChildNodes[1].InnerText);
+            atlas.Polygon* ptr2 = null;
             try
             {
                 atlas.Polygon* ptr3 = (atlas.Polygon*)Module1.@new(152u);
@@ -230,7 +231,7 @@ namespace AtlasManaged
                         Module1.delete((void*)ptr3);
                     }
                 }
-                atlas.Polygon* ptr2 = ptr;
+                ptr2 = ptr;
                 *(int*)((byte*)ptr + 72) = geomID;
                 int count = xmlNode.ChildNodes.Count;
                 for (int i = 2; i < count; i++)
@@ -266,6 +267,10 @@ namespace AtlasManaged
             }
             catch (Exception innerException)
             {
+                if (ptr2 != null) {
+                    Module1.GeometryDestruct((atlas.Geometry*)ptr2);
+                    Module1.delete((void*)ptr2);
+                }
                 throw new ApplicationException(string.Format("Error loading ManagedPolygon GeomID = {0}", geomID), innerException);
             }
         }
@@ -299,6 +304,7 @@ namespace AtlasManaged
                     // connect=true links each member to the previous segment, forming a single
                     // outline.
                     graphicsPath.AddPath(graphicsPath2, true);
+                    graphicsPath2.Dispose();
                     num++;
                 }
                 while (num < count);

@@ -186,9 +186,10 @@ namespace AtlasManaged
 			// Parsed before the try block, so a missing or non-numeric id throws without the
 			// GeomID wrapper.
 			int geomID = int.Parse(xmlNode.ChildNodes[1].InnerText);
+			atlas.Shape* shape = null;
 			try
 			{
-				atlas.Shape* shape = AllocateNativeShape();
+				shape = AllocateNativeShape();
 				*(int*)((byte*)shape + GeomIdOffset) = geomID;
 
 				int count = xmlNode.ChildNodes.Count;
@@ -230,6 +231,11 @@ namespace AtlasManaged
 			}
 			catch (Exception ex)
 			{
+				if (shape != null)
+				{
+					Module1.GeometryDestruct((atlas.Geometry*)shape);
+					Module1.delete(shape);
+				}
 				throw new ApplicationException(string.Format("Error loading ManagedShape GeomID = {0}", geomID), ex);
 			}
 		}
@@ -260,6 +266,7 @@ namespace AtlasManaged
 			{
 				GraphicsPath memberPath = members[i].GetGraphicsPath();
 				path.AddPath(memberPath, false);
+				memberPath.Dispose();
 			}
 			return path;
 		}

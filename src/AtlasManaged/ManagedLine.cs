@@ -198,62 +198,62 @@ namespace AtlasManaged
         /// </summary>
         public double DoubleParse(string str)
         {
-            string str2 = "";
-            int num = str.IndexOf(".");
-            int num2 = 0;
-            int num3 = str.IndexOf("E");
+            string fraction = "";
+            int pointIndex = str.IndexOf(".");
+            int exponent = 0;
+            int exponentIndex = str.IndexOf("E");
 
-            if (num3 != -1)
+            if (exponentIndex != -1)
             {
-                string str3 = str.Substring(num3 + 1);
-                str = str.Substring(0, num3);
-                num2 = System.Int32.Parse(str3);
+                string exponentText = str.Substring(exponentIndex + 1);
+                str = str.Substring(0, exponentIndex);
+                exponent = System.Int32.Parse(exponentText);
             }
-            string str4;
-            if (num > -1)
+            string integerPart;
+            if (pointIndex > -1)
             {
-                str4 = str.Substring(0, num);
-                str2 = str.Substring(num + 1);
+                integerPart = str.Substring(0, pointIndex);
+                fraction = str.Substring(pointIndex + 1);
             }
             else
             {
-                str4 = str;
+                integerPart = str;
             }
-            double num4 = System.Int32.Parse(str4);
+            double result = System.Int32.Parse(integerPart);
             // The sign comes from the text, so "-0.5" still gets a negative fraction even though
             // Int32.Parse("-0") is 0.
-            double sign = str4.StartsWith("-", StringComparison.Ordinal) ? -1.0 : 1.0;
-            double num5 = (double)0.1;
-            int length = str2.Length;
+            double sign = integerPart.StartsWith("-", StringComparison.Ordinal) ? -1.0 : 1.0;
+            double placeValue = 0.1;
+            int length = fraction.Length;
             for (int i = 0; i < length; i++)
             {
-                string str5 = str2.Substring(i, 1);
-                if (str5 != "0")
+                string digit = fraction.Substring(i, 1);
+                if (digit != "0")
                 {
-                    num4 += sign * System.Int32.Parse(str5) * num5;
+                    result += sign * System.Int32.Parse(digit) * placeValue;
                 }
-                num5 *= (double)0.1;
+                placeValue *= 0.1;
             }
            
-            if (num2 < 0)
+            if (exponent < 0)
             {
-                num2 = -num2;
-                for (int j = 0; j < num2; j++)
+                exponent = -exponent;
+                for (int j = 0; j < exponent; j++)
                 {
-                    num4 *= (double)0.1;
+                    result *= 0.1;
                 }
             }
             else
             {
-                if (num2 > 0)
+                if (exponent > 0)
                 {
-                    for (int k = 0; k < num2; k++)
+                    for (int k = 0; k < exponent; k++)
                     {
-                        num4 *= 10;
+                        result *= 10;
                     }
                 }
             }
-            return num4;
+            return result;
         }
         
         public override void WriteXml(XmlWriter writer, CultureInfo writingCulture)

@@ -252,12 +252,12 @@ namespace AtlasManaged
         {
             base.WriteXml(writer, writeACD, writingCulture);
             atlas.Circle* ptr = (atlas.Circle*)this.m_pMember;
-            string value = (*(double*)((byte*)Module1.CircleGetCenter(ptr) + 8)).ToString(writingCulture);
-            string value2 = (*(double*)((byte*)Module1.CircleGetCenter(ptr) + 16)).ToString(writingCulture);
-            string value3 = Module1.CircleGetRadius(ptr).ToString(writingCulture);
-            writer.WriteElementString("CentreX", value);
-            writer.WriteElementString("CentreY", value2);
-            writer.WriteElementString("Radius", value3);
+            string centreX = (*(double*)((byte*)Module1.CircleGetCenter(ptr) + 8)).ToString(writingCulture);
+            string centreY = (*(double*)((byte*)Module1.CircleGetCenter(ptr) + 16)).ToString(writingCulture);
+            string radius = Module1.CircleGetRadius(ptr).ToString(writingCulture);
+            writer.WriteElementString("CentreX", centreX);
+            writer.WriteElementString("CentreY", centreY);
+            writer.WriteElementString("Radius", radius);
         }
         public override void WriteXml(XmlWriter writer, CultureInfo writingCulture)
         {
@@ -333,12 +333,12 @@ namespace AtlasManaged
             unsafe
             {
                 GraphicsPath graphicsPath = new GraphicsPath();
-                double num = Module1.CircleGetRadius((atlas.Circle*)this.m_pMember) * 2;
-                double num2 = *(double*)((byte*)Module1.CircleGetCenter((atlas.Circle*)this.m_pMember) + 16);
-                double num3 = Module1.CircleGetRadius((atlas.Circle*)this.m_pMember);
-                double num4 = *(double*)((byte*)Module1.CircleGetCenter((atlas.Circle*)this.m_pMember) + 8);
-                float num5 = (float)num;
-                graphicsPath.AddEllipse((float)(num4 - Module1.CircleGetRadius((atlas.Circle*)this.m_pMember)), (float)(num2 - num3), num5, num5);
+                double diameter = Module1.CircleGetRadius((atlas.Circle*)this.m_pMember) * 2;
+                double centreY = *(double*)((byte*)Module1.CircleGetCenter((atlas.Circle*)this.m_pMember) + 16);
+                double radius = Module1.CircleGetRadius((atlas.Circle*)this.m_pMember);
+                double centreX = *(double*)((byte*)Module1.CircleGetCenter((atlas.Circle*)this.m_pMember) + 8);
+                float size = (float)diameter;
+                graphicsPath.AddEllipse((float)(centreX - radius), (float)(centreY - radius), size, size);
                 return graphicsPath;
             }
         }

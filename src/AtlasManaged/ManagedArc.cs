@@ -44,33 +44,33 @@ namespace AtlasManaged
         /// </summary>
         private unsafe double[] GetValues()
         {
-            atlas.NativeArc* ptr = (atlas.NativeArc*)this.m_pMember;
-            atlas.Point* centre = Module1.ArcGetCenter(ptr);
+            atlas.NativeArc* pArc = (atlas.NativeArc*)this.m_pMember;
+            atlas.Point* centre = Module1.ArcGetCenter(pArc);
             return new double[] { *(double*)((byte*)centre + 8), *(double*)((byte*)centre + 16),
-                Module1.ArcGetRadius(ptr), Module1.ArcGetStartAngle(ptr), Module1.ArcGetSweepAngle(ptr) };
+                Module1.ArcGetRadius(pArc), Module1.ArcGetStartAngle(pArc), Module1.ArcGetSweepAngle(pArc) };
         }
         private static readonly string[] ValueNames = { "CentreX", "CentreY", "Radius", "StartAngle", "SweepAngle" };
 
         private static unsafe atlas.NativeArc* ConstructNative(double centreX, double centreY, double radius, double startAngle, double sweepAngle)
         {
-            atlas.NativeArc* ptr2 = (atlas.NativeArc*)Module1.@new(NativeArcSize);
+            atlas.NativeArc* memory = (atlas.NativeArc*)Module1.@new(NativeArcSize);
             bool constructed = false;
-            atlas.NativeArc* ptr;
+            atlas.NativeArc* pArc;
             try {
-                if (ptr2 != null) {
-                    ptr = Module1.ArcConstruct(ptr2, centreX, centreY, radius, startAngle, sweepAngle);
+                if (memory != null) {
+                    pArc = Module1.ArcConstruct(memory, centreX, centreY, radius, startAngle, sweepAngle);
                 }
                 else {
-                    ptr = null;
+                    pArc = null;
                 }
                 constructed = true;
             }
             finally {
                 if (!constructed) {
-                    Module1.delete((void*)ptr2);
+                    Module1.delete(memory);
                 }
             }
-            return ptr;
+            return pArc;
         }
 
         public override void GetObjectData(SerializationInfo si, StreamingContext sc)

@@ -87,24 +87,24 @@ namespace AtlasManaged
             bool flag = false;
 
             try {
-                atlas.Circle* ptr2 = (atlas.Circle*)Module1.@new(176u);
+                atlas.Circle* memory = (atlas.Circle*)Module1.@new(176u);
                 bool constructed = false;
-                atlas.Circle* ptr;
+                atlas.Circle* pCircle;
                 try {
-                    if (ptr2 != null) {
-                        ptr = Module1.CircleConstruct(ptr2, centreX, centreY, radius);
+                    if (memory != null) {
+                        pCircle = Module1.CircleConstruct(memory, centreX, centreY, radius);
                     }
                     else {
-                        ptr = null;
+                        pCircle = null;
                     }
                     constructed = true;
                 }
                 finally {
                     if (!constructed) {
-                        Module1.delete((void*)ptr2);
+                        Module1.delete(memory);
                     }
                 }
-                this.m_pMember = (atlas.Geometry*)ptr;
+                this.m_pMember = (atlas.Geometry*)pCircle;
                 base.Filled = true;
                 flag = true;
             }
@@ -127,24 +127,24 @@ namespace AtlasManaged
                 double centreY = si.GetDouble("CentreY");
                 double radius = si.GetDouble("Radius");
                 base.Filled = true;
-                atlas.Circle* ptr2 = (atlas.Circle*)Module1.@new(176u);
+                atlas.Circle* memory = (atlas.Circle*)Module1.@new(176u);
                 bool constructed = false;
-                atlas.Circle* ptr;
+                atlas.Circle* pCircle;
                 try {
-                    if (ptr2 != null) {
-                        ptr = Module1.CircleConstruct(ptr2, centreX, centreY, radius);
+                    if (memory != null) {
+                        pCircle = Module1.CircleConstruct(memory, centreX, centreY, radius);
                     }
                     else {
-                        ptr = null;
+                        pCircle = null;
                     }
                     constructed = true;
                 }
                 finally {
                     if (!constructed) {
-                        Module1.delete((void*)ptr2);
+                        Module1.delete(memory);
                     }
                 }
-                this.m_pMember = (atlas.Geometry*)ptr;
+                this.m_pMember = (atlas.Geometry*)pCircle;
                 *(int*)((byte*)this.m_pMember + 72) = si.GetInt32("GeomID");
                 flag = true;
             }
@@ -202,10 +202,10 @@ namespace AtlasManaged
         public unsafe override void GetObjectData(SerializationInfo si, StreamingContext sc)
         {
             base.GetObjectData(si, sc);
-            atlas.Circle* ptr = (atlas.Circle*)this.m_pMember;
-            si.AddValue("CentreX", *(double*)((byte*)Module1.CircleGetCenter(ptr) + 8));
-            si.AddValue("CentreY", *(double*)((byte*)Module1.CircleGetCenter(ptr) + 16));
-            si.AddValue("Radius", Module1.CircleGetRadius(ptr));
+            atlas.Circle* pCircle = (atlas.Circle*)this.m_pMember;
+            si.AddValue("CentreX", *(double*)((byte*)Module1.CircleGetCenter(pCircle) + 8));
+            si.AddValue("CentreY", *(double*)((byte*)Module1.CircleGetCenter(pCircle) + 16));
+            si.AddValue("Radius", Module1.CircleGetRadius(pCircle));
         }
 
         public override XmlSchema GetSchema()
@@ -219,24 +219,24 @@ namespace AtlasManaged
         /// </summary>
         public unsafe override void ReadXml(XmlReader reader, CultureInfo readingCulture)
         {
-            atlas.Circle* ptr2 = (atlas.Circle*)Module1.@new(176u);
+            atlas.Circle* memory = (atlas.Circle*)Module1.@new(176u);
             bool constructed = false;
-            atlas.Circle* ptr;
+            atlas.Circle* pCircle;
             try {
-                if (ptr2 != null) {
-                    ptr = Module1.CircleConstruct(ptr2);
+                if (memory != null) {
+                    pCircle = Module1.CircleConstruct(memory);
                 }
                 else {
-                    ptr = null;
+                    pCircle = null;
                 }
                 constructed = true;
             }
             finally {
                 if (!constructed) {
-                    Module1.delete((void*)ptr2);
+                    Module1.delete(memory);
                 }
             }
-            this.m_pMember = (atlas.Geometry*)ptr;
+            this.m_pMember = (atlas.Geometry*)pCircle;
             base.ReadXml(reader, readingCulture);
             double x = Double.Parse(reader.ReadElementString(), readingCulture);
             double y = Double.Parse(reader.ReadElementString(), readingCulture);
@@ -251,10 +251,10 @@ namespace AtlasManaged
         public unsafe override void WriteXml(XmlWriter writer, [MarshalAs(UnmanagedType.U1)] bool writeACD, CultureInfo writingCulture)
         {
             base.WriteXml(writer, writeACD, writingCulture);
-            atlas.Circle* ptr = (atlas.Circle*)this.m_pMember;
-            string centreX = (*(double*)((byte*)Module1.CircleGetCenter(ptr) + 8)).ToString(writingCulture);
-            string centreY = (*(double*)((byte*)Module1.CircleGetCenter(ptr) + 16)).ToString(writingCulture);
-            string radius = Module1.CircleGetRadius(ptr).ToString(writingCulture);
+            atlas.Circle* pCircle = (atlas.Circle*)this.m_pMember;
+            string centreX = (*(double*)((byte*)Module1.CircleGetCenter(pCircle) + 8)).ToString(writingCulture);
+            string centreY = (*(double*)((byte*)Module1.CircleGetCenter(pCircle) + 16)).ToString(writingCulture);
+            string radius = Module1.CircleGetRadius(pCircle).ToString(writingCulture);
             writer.WriteElementString("CentreX", centreX);
             writer.WriteElementString("CentreY", centreY);
             writer.WriteElementString("Radius", radius);
@@ -283,24 +283,23 @@ namespace AtlasManaged
                 double centreX = Double.Parse(xmlNode.ChildNodes[2].InnerText);
                 double centreY = Double.Parse(xmlNode.ChildNodes[3].InnerText);
                 double radius = Double.Parse(xmlNode.ChildNodes[4].InnerText);
-                atlas.Circle* ptr3 = (atlas.Circle*)Module1.@new(176u);
+                atlas.Circle* memory = (atlas.Circle*)Module1.@new(176u);
                 bool constructed = false;
-                atlas.Circle* ptr;
+                atlas.Circle* pCircle;
                 try {
-                    if (ptr3 != null) {
-                        ptr = Module1.CircleConstruct(ptr3, centreX, centreY, radius);
+                    if (memory != null) {
+                        pCircle = Module1.CircleConstruct(memory, centreX, centreY, radius);
                     }
                     else {
-                        ptr = null;
+                        pCircle = null;
                     }
                     constructed = true;
                 }
                 finally {
                     if (!constructed) {
-                        Module1.delete((void*)ptr3);
+                        Module1.delete(memory);
                     }
                 }
-                atlas.Circle* pCircle = ptr;
                 *(int*)((byte*)pCircle + 72) = geomID;
                 return pCircle;
             }

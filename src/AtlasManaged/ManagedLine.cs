@@ -76,15 +76,15 @@ namespace AtlasManaged
                 {
                     // Allocates 184 bytes, the size this file always uses for a native line; the
                     // same size appears in every line allocation here.
-                    atlas.Line* ptr2 = (atlas.Line*)Module1.@new(184u);
+                    atlas.Line* memory = (atlas.Line*)Module1.@new(184u);
                     bool constructed = false;
-                    atlas.Line* ptr5;
+                    atlas.Line* pLine;
                     try {
-                        if (ptr2 != null) {
-                            ptr5 = Module1.LineConstruct(ptr2, startX, startY, endX, endY);
+                        if (memory != null) {
+                            pLine = Module1.LineConstruct(memory, startX, startY, endX, endY);
                         }
                         else {
-                            ptr5 = null;
+                            pLine = null;
                         }
                         constructed = true;
                     }
@@ -92,10 +92,10 @@ namespace AtlasManaged
                         // Init threw before completing, so the raw block is freed here to avoid
                         // leaking it.
                         if (!constructed) {
-                            Module1.delete((void*)ptr2);
+                            Module1.delete(memory);
                         }
                     }
-                    this.m_pMember = (atlas.Geometry*)ptr5;
+                    this.m_pMember = (atlas.Geometry*)pLine;
                     *(int*)((byte*)this.m_pMember + 72) = si.GetInt32("GeomID");
                     flag = true;
                 }
@@ -142,25 +142,25 @@ namespace AtlasManaged
         {
             bool flag = false;
             try {
-                atlas.Line* ptr2 = (atlas.Line*)Module1.@new(184u);
+                atlas.Line* memory = (atlas.Line*)Module1.@new(184u);
                 bool constructed = false;
-                atlas.Line* ptr;
+                atlas.Line* pLine;
                 try {
-                    if (ptr2 != null) {
-                        ptr = Module1.LineConstruct(ptr2, startX, startY, endX, endY);
+                    if (memory != null) {
+                        pLine = Module1.LineConstruct(memory, startX, startY, endX, endY);
                     }
                     else
                     {
-                        ptr = null;
+                        pLine = null;
                     }
                     constructed = true;
                 }
                 finally {
                     if (!constructed) {
-                        Module1.delete((void*)ptr2);
+                        Module1.delete(memory);
                     }
                 }
-                this.m_pMember = (atlas.Geometry*)ptr;
+                this.m_pMember = (atlas.Geometry*)pLine;
                 flag = true;
             }
             finally {
@@ -283,24 +283,23 @@ namespace AtlasManaged
                 double startY = Double.Parse(xmlNode.ChildNodes[3].InnerText);
                 double endX = Double.Parse(xmlNode.ChildNodes[4].InnerText);
                 double endY = Double.Parse(xmlNode.ChildNodes[5].InnerText);
-                atlas.Line* ptr3 = (atlas.Line*)Module1.@new(184u);
+                atlas.Line* memory = (atlas.Line*)Module1.@new(184u);
                 bool constructed = false;
-                atlas.Line* ptr;
+                atlas.Line* pLine;
                 try {
-                    if (ptr3 != null) {
-                        ptr = Module1.LineConstruct(ptr3, startX, startY, endX, endY);
+                    if (memory != null) {
+                        pLine = Module1.LineConstruct(memory, startX, startY, endX, endY);
                     }
                     else {
-                        ptr = null;
+                        pLine = null;
                     }
                     constructed = true;
                 }
                 finally {
                     if (!constructed) {
-                        Module1.delete((void*)ptr3);
+                        Module1.delete(memory);
                     }
                 }
-                atlas.Line* pLine = ptr;
                 *(int*)((byte*)pLine + 72) = geomID;
                 return pLine;
             }

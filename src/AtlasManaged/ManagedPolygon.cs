@@ -29,25 +29,25 @@ namespace AtlasManaged
             try {
                 base.Filled = true;
                 this._members = new List<ManagedGeometry>();
-                atlas.Polygon* ptr2 = (atlas.Polygon*)Module1.@new(152u);
+                atlas.Polygon* memory = (atlas.Polygon*)Module1.@new(152u);
                 bool constructed = false;
-                atlas.Polygon* ptr;
+                atlas.Polygon* pPolygon;
                 try {
-                    if (ptr2 != null) {
-                        ptr = Module1.PolygonConstruct(ptr2);
+                    if (memory != null) {
+                        pPolygon = Module1.PolygonConstruct(memory);
                     }
                     else
                     {
-                        ptr = null;
+                        pPolygon = null;
                     }
                     constructed = true;
                 }
                 finally {
                     if (!constructed) {
-                        Module1.delete((void*)ptr2);
+                        Module1.delete(memory);
                     }
                 }
-                this.m_pMember = (atlas.Geometry*)ptr;
+                this.m_pMember = (atlas.Geometry*)pPolygon;
                 enumerator = si.GetEnumerator();
                 int num = 0;
                 if (enumerator.MoveNext())
@@ -211,28 +211,26 @@ namespace AtlasManaged
         public static unsafe atlas.Polygon* CreateUnmanaged(XmlNode xmlNode, List<ManagedGeometry> managedGeom)
         {
             int geomID = Int32.Parse(xmlNode.ChildNodes[1].InnerText);
-            atlas.Polygon* ptr2 = null;
+            atlas.Polygon* pPolygon = null;
             try
             {
-                atlas.Polygon* ptr3 = (atlas.Polygon*)Module1.@new(152u);
+                atlas.Polygon* memory = (atlas.Polygon*)Module1.@new(152u);
                 bool constructed = false;
-                atlas.Polygon* ptr;
                 try {
-                    if (ptr3 != null) {
-                        ptr = Module1.PolygonConstruct(ptr3);
+                    if (memory != null) {
+                        pPolygon = Module1.PolygonConstruct(memory);
                     }
                     else {
-                        ptr = null;
+                        pPolygon = null;
                     }
                     constructed = true;
                 }
                 finally {
                     if (!constructed) {
-                        Module1.delete((void*)ptr3);
+                        Module1.delete(memory);
                     }
                 }
-                ptr2 = ptr;
-                *(int*)((byte*)ptr + 72) = geomID;
+                *(int*)((byte*)pPolygon + 72) = geomID;
                 int count = xmlNode.ChildNodes.Count;
                 for (int i = 2; i < count; i++)
                 {
@@ -240,14 +238,14 @@ namespace AtlasManaged
                     if (xmlNode2.Name.Equals("Line")) {
                         // Each member is parsed twice: once for the native polygon and once for
                         // the managed wrapper, so the two are separate native objects.
-                        Module1.PolygonAdd(ptr2, ManagedLine.CreateUnmanaged(xmlNode2));
+                        Module1.PolygonAdd(pPolygon, ManagedLine.CreateUnmanaged(xmlNode2));
                         if (managedGeom != null) {
                             managedGeom.Add(new ManagedLine(xmlNode2));
                         }
                     }
                     else {
                         if (xmlNode2.Name.Equals("Arc")) {
-                            Module1.PolygonAdd(ptr2, ManagedArc.CreateUnmanaged(xmlNode2));
+                            Module1.PolygonAdd(pPolygon, ManagedArc.CreateUnmanaged(xmlNode2));
                             if (managedGeom != null) {
                                 managedGeom.Add(new ManagedArc(xmlNode2));
                             }
@@ -256,20 +254,20 @@ namespace AtlasManaged
                             if (!xmlNode2.Name.Equals("Path")) {
                                 throw new Exception("unknown element on polygon load");
                             }
-                            Module1.PolygonAdd(ptr2, ManagedPath.CreateUnmanaged(xmlNode2, null));
+                            Module1.PolygonAdd(pPolygon, ManagedPath.CreateUnmanaged(xmlNode2, null));
                             if (managedGeom != null) {
                                 managedGeom.Add(new ManagedPath(xmlNode2));
                             }
                         }
                     }
                 }
-                return ptr2;
+                return pPolygon;
             }
             catch (Exception innerException)
             {
-                if (ptr2 != null) {
-                    Module1.GeometryDestruct((atlas.Geometry*)ptr2);
-                    Module1.delete((void*)ptr2);
+                if (pPolygon != null) {
+                    Module1.GeometryDestruct((atlas.Geometry*)pPolygon);
+                    Module1.delete(pPolygon);
                 }
                 throw new ApplicationException(string.Format("Error loading ManagedPolygon GeomID = {0}", geomID), innerException);
             }

@@ -189,28 +189,28 @@ namespace AtlasManaged
         }
         private static unsafe atlas.Rect* ConstructNative(double x, double y, double width, double height)
         {
-            atlas.Rect* ptr2 = (atlas.Rect*)Module1.@new(NativeRectSize);
+            atlas.Rect* memory = (atlas.Rect*)Module1.@new(NativeRectSize);
             bool constructed = false;
-            atlas.Rect* ptr;
+            atlas.Rect* pRect;
             try {
-                if (ptr2 != null) {
-                    ptr = Module1.RectConstruct(ptr2);
+                if (memory != null) {
+                    pRect = Module1.RectConstruct(memory);
                     atlas.Point origin;
                     Module1.PointConstruct(&origin, x, y);
-                    Module1.RectSetOrigin(ptr, &origin);
-                    Module1.RectSetSize(ptr, width, height);
+                    Module1.RectSetOrigin(pRect, &origin);
+                    Module1.RectSetSize(pRect, width, height);
                 }
                 else {
-                    ptr = null;
+                    pRect = null;
                 }
                 constructed = true;
             }
             finally {
                 if (!constructed) {
-                    Module1.delete((void*)ptr2);
+                    Module1.delete(memory);
                 }
             }
-            return ptr;
+            return pRect;
         }
         /// <summary>
         /// Child 1 is the GeomID and children 2 to 5 are the top-left X and Y, the width and the

@@ -32,7 +32,7 @@ namespace AtlasManaged
         }
         /// <summary>
         /// The bounding box is recomputed before each read because the corner values at offsets 24
-        /// and 8 are only valid after CalcBoundingBox.
+        /// and 8 are only valid after GeometryGetBounds.
         /// </summary>
         public unsafe double TopLeftX
         {
@@ -145,7 +145,7 @@ namespace AtlasManaged
                     }
                 }
                 this.m_pMember = (atlas.Geometry*)pCircle;
-                *(int*)((byte*)this.m_pMember + 72) = si.GetInt32("GeomID");
+                this.m_pMember->GeomID = si.GetInt32("GeomID");
                 flag = true;
             }
             finally {
@@ -300,7 +300,7 @@ namespace AtlasManaged
                         Module1.delete(memory);
                     }
                 }
-                *(int*)((byte*)pCircle + 72) = geomID;
+                ((atlas.Geometry*)pCircle)->GeomID = geomID;
                 return pCircle;
             }
             catch (Exception innerException)
@@ -315,7 +315,7 @@ namespace AtlasManaged
                 if (this.m_pMember == null) {
                     throw new ApplicationException("null m_pMember on GetGeomID in circle");
                 }
-                return *(int*)((byte*)this.m_pMember + 72);
+                return this.m_pMember->GeomID;
             }
         }
         public override string GetACDName()

@@ -60,7 +60,7 @@ namespace AtlasManaged
         }
         /// <summary>
         /// Rebuilds the native line from serialized end points, then restores the GeomID at offset
-        /// 72 after construction, since Init does not take the ID.
+        /// 72 after construction, since LineConstruct does not take the ID.
         /// </summary>
         public ManagedLine(SerializationInfo si, StreamingContext sc)
             : base(si, sc)
@@ -76,7 +76,7 @@ namespace AtlasManaged
                 {
                     // Allocates 184 bytes, the size this file always uses for a native line; the
                     // same size appears in every line allocation here.
-                    atlas.Line* memory = (atlas.Line*)Module1.@new(184u);
+                    atlas.Line* memory = (atlas.Line*)Module1.@new((uint)sizeof(atlas.Line));
                     bool constructed = false;
                     atlas.Line* pLine;
                     try {
@@ -89,14 +89,14 @@ namespace AtlasManaged
                         constructed = true;
                     }
                     finally {
-                        // Init threw before completing, so the raw block is freed here to avoid
+                        // LineConstruct threw before completing, so the raw block is freed here to avoid
                         // leaking it.
                         if (!constructed) {
                             Module1.delete(memory);
                         }
                     }
                     this.m_pMember = (atlas.Geometry*)pLine;
-                    *(int*)((byte*)this.m_pMember + 72) = si.GetInt32("GeomID");
+                    this.m_pMember->GeomID = si.GetInt32("GeomID");
                     flag = true;
                 }
             }
@@ -142,7 +142,7 @@ namespace AtlasManaged
         {
             bool flag = false;
             try {
-                atlas.Line* memory = (atlas.Line*)Module1.@new(184u);
+                atlas.Line* memory = (atlas.Line*)Module1.@new((uint)sizeof(atlas.Line));
                 bool constructed = false;
                 atlas.Line* pLine;
                 try {
@@ -283,7 +283,7 @@ namespace AtlasManaged
                 double startY = Double.Parse(xmlNode.ChildNodes[3].InnerText);
                 double endX = Double.Parse(xmlNode.ChildNodes[4].InnerText);
                 double endY = Double.Parse(xmlNode.ChildNodes[5].InnerText);
-                atlas.Line* memory = (atlas.Line*)Module1.@new(184u);
+                atlas.Line* memory = (atlas.Line*)Module1.@new((uint)sizeof(atlas.Line));
                 bool constructed = false;
                 atlas.Line* pLine;
                 try {
@@ -300,7 +300,7 @@ namespace AtlasManaged
                         Module1.delete(memory);
                     }
                 }
-                *(int*)((byte*)pLine + 72) = geomID;
+                pLine->GeomID = geomID;
                 return pLine;
             }
             catch (Exception innerException)
@@ -317,7 +317,7 @@ namespace AtlasManaged
                 if (this.m_pMember == null) {
                     throw new ApplicationException("null m_pMember on GetGeomID in line");
                 }
-                return *(int*)((byte*)this.m_pMember + 72);
+                return this.m_pMember->GeomID;
             }
         }
         public override string GetACDName()

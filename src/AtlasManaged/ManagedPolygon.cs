@@ -75,7 +75,7 @@ namespace AtlasManaged
                     }
                     while (enumerator.MoveNext());
                 }
-                *(int*)((byte*)this.m_pMember + 72) = si.GetInt32("GeomID");
+                this.m_pMember->GeomID = si.GetInt32("GeomID");
                 fallthrough = true;
             }
             finally {
@@ -230,7 +230,7 @@ namespace AtlasManaged
                         Module1.delete(memory);
                     }
                 }
-                *(int*)((byte*)pPolygon + 72) = geomID;
+                ((atlas.Geometry*)pPolygon)->GeomID = geomID;
                 int count = xmlNode.ChildNodes.Count;
                 for (int i = 2; i < count; i++)
                 {
@@ -278,7 +278,7 @@ namespace AtlasManaged
                 if (this.m_pMember == null) {
                     throw new ApplicationException("null m_pMember on GetGeomID in polygon");
                 }
-                return *(int*)((byte*)this.m_pMember + 72);
+                return this.m_pMember->GeomID;
             }
         }
         public override string GetACDName()

@@ -125,7 +125,7 @@ namespace AtlasManaged
                 if (this.m_pMember == null) {
                     throw new ApplicationException("null m_pMember on GetGeomID in rectangle");
                 }
-                return *(int*)((byte*)this.m_pMember + 72);
+                return this.m_pMember->GeomID;
             }
         }
         public override string GetACDName()

@@ -151,7 +151,7 @@ namespace AtlasManaged
 
 
 				// The native line is allocated and constructed before m_pMember is set, so a
-				// failure in construct or Init frees it in the finally rather than leaving it
+				// failure in either LineConstruct frees it in the finally rather than leaving it
 				// owned by this object.
 				atlas.Line* pLine = (atlas.Line*)Module1.@new( (uint)sizeof( atlas.Line ) );
 				bool bConstructed = false;

@@ -49,28 +49,28 @@ namespace AtlasManaged
                 }
                 this.m_pMember = (atlas.Geometry*)pPolygon;
                 enumerator = si.GetEnumerator();
-                int num = 0;
+                int index = 0;
                 if (enumerator.MoveNext())
                 {
                     do {
-                        // num indexes only the accepted members, so it stays in step with _members
+                        // index counts only the accepted members, so it stays in step with _members
                         // and never with the enumerator position.
                         if (enumerator.ObjectType.FullName == "AtlasManaged.ManagedLine") {
                             this._members.Add((ManagedGeometry)enumerator.Value);
                             // The native polygon receives the member's native geometry, which
                             // stays owned by the managed member kept in _members.
-                            Module1.PolygonAdd((atlas.Polygon*)this.m_pMember, (atlas.Line*)this._members[num].GetGeometry());
-                            num++;
+                            Module1.PolygonAdd((atlas.Polygon*)this.m_pMember, (atlas.Line*)this._members[index].GetGeometry());
+                            index++;
                         }
                         else if (enumerator.ObjectType.FullName == "AtlasManaged.ManagedArc") {
                             this._members.Add((ManagedGeometry)enumerator.Value);
-                            Module1.PolygonAdd((atlas.Polygon*)this.m_pMember, (atlas.NativeArc*)this._members[num].GetGeometry());
-                            num++;
+                            Module1.PolygonAdd((atlas.Polygon*)this.m_pMember, (atlas.NativeArc*)this._members[index].GetGeometry());
+                            index++;
                         }
                         else if (enumerator.ObjectType.FullName == "AtlasManaged.ManagedPath") {
                             this._members.Add((ManagedGeometry)enumerator.Value);
-                            Module1.PolygonAdd((atlas.Polygon*)this.m_pMember, (atlas.Path*)this._members[num].GetGeometry());
-                            num++;
+                            Module1.PolygonAdd((atlas.Polygon*)this.m_pMember, (atlas.Path*)this._members[index].GetGeometry());
+                            index++;
                         }
                     }
                     while (enumerator.MoveNext());
@@ -94,9 +94,8 @@ namespace AtlasManaged
         {
             bool flag = false;
             try {
-                List<ManagedGeometry> newMembers = new List<ManagedGeometry>();
-                this._members = newMembers;
-                this.m_pMember = (atlas.Geometry*)ManagedPolygon.CreateUnmanaged(XmlNode, newMembers);
+                this._members = new List<ManagedGeometry>();
+                this.m_pMember = (atlas.Geometry*)ManagedPolygon.CreateUnmanaged(XmlNode, this._members);
                 base.Filled = true;
                 flag = true;
             }
@@ -128,14 +127,14 @@ namespace AtlasManaged
         public override void GetObjectData(SerializationInfo si, StreamingContext sc)
         {
             base.GetObjectData(si, sc);
-            int num = 0;
-            if (num < this._members.Count)
+            int i = 0;
+            if (i < this._members.Count)
             {
                 do {
-                    si.AddValue("Member" + num.ToString(), this._members[num]);
-                    num++;
+                    si.AddValue("Member" + i.ToString(), this._members[i]);
+                    i++;
                 }
-                while (num < this._members.Count);
+                while (i < this._members.Count);
             }
         }
         public override XmlSchema GetSchema()
@@ -154,23 +153,23 @@ namespace AtlasManaged
             {
                 writer.WriteStartElement("Members");
             }
-            int num = 0;
+            int i = 0;
 
-            if (num < this._members.Count) {
+            if (i < this._members.Count) {
                 do {
                     string localName;
                     if (writeACD) {
-                        localName = this._members[num].GetACDName();
+                        localName = this._members[i].GetACDName();
                     }
                     else {
-                        localName = this._members[num].GetType().ToString();
+                        localName = this._members[i].GetType().ToString();
                     }
                     writer.WriteStartElement(localName);
-                    this._members[num].WriteXml(writer, writeACD, writingCulture);
+                    this._members[i].WriteXml(writer, writeACD, writingCulture);
                     writer.WriteEndElement();
-                    num++;
+                    i++;
                 }
-                while (num < this._members.Count);
+                while (i < this._members.Count);
             }
             if (!writeACD)
             {
@@ -198,8 +197,7 @@ namespace AtlasManaged
         /// </summary>
         public override unsafe void Load(XmlNode XmlNode)
         {
-            List<ManagedGeometry> newMembers = this._members;
-            this.m_pMember = (atlas.Geometry*)ManagedPolygon.CreateUnmanaged(XmlNode, newMembers);
+            this.m_pMember = (atlas.Geometry*)ManagedPolygon.CreateUnmanaged(XmlNode, this._members);
         }
         public override void Save(XmlDocument doc)
         {
@@ -234,29 +232,29 @@ namespace AtlasManaged
                 int count = xmlNode.ChildNodes.Count;
                 for (int i = 2; i < count; i++)
                 {
-                    XmlNode xmlNode2 = xmlNode.ChildNodes[i];
-                    if (xmlNode2.Name.Equals("Line")) {
+                    XmlNode child = xmlNode.ChildNodes[i];
+                    if (child.Name.Equals("Line")) {
                         // Each member is parsed twice: once for the native polygon and once for
                         // the managed wrapper, so the two are separate native objects.
-                        Module1.PolygonAdd(pPolygon, ManagedLine.CreateUnmanaged(xmlNode2));
+                        Module1.PolygonAdd(pPolygon, ManagedLine.CreateUnmanaged(child));
                         if (managedGeom != null) {
-                            managedGeom.Add(new ManagedLine(xmlNode2));
+                            managedGeom.Add(new ManagedLine(child));
                         }
                     }
                     else {
-                        if (xmlNode2.Name.Equals("Arc")) {
-                            Module1.PolygonAdd(pPolygon, ManagedArc.CreateUnmanaged(xmlNode2));
+                        if (child.Name.Equals("Arc")) {
+                            Module1.PolygonAdd(pPolygon, ManagedArc.CreateUnmanaged(child));
                             if (managedGeom != null) {
-                                managedGeom.Add(new ManagedArc(xmlNode2));
+                                managedGeom.Add(new ManagedArc(child));
                             }
                         }
                         else {
-                            if (!xmlNode2.Name.Equals("Path")) {
+                            if (!child.Name.Equals("Path")) {
                                 throw new Exception("unknown element on polygon load");
                             }
-                            Module1.PolygonAdd(pPolygon, ManagedPath.CreateUnmanaged(xmlNode2, null));
+                            Module1.PolygonAdd(pPolygon, ManagedPath.CreateUnmanaged(child, null));
                             if (managedGeom != null) {
-                                managedGeom.Add(new ManagedPath(xmlNode2));
+                                managedGeom.Add(new ManagedPath(child));
                             }
                         }
                     }
@@ -291,21 +289,21 @@ namespace AtlasManaged
         /// </summary>
         public override GraphicsPath GetGraphicsPath()
         {
-            int num = 0;
+            int i = 0;
             GraphicsPath graphicsPath = new GraphicsPath();
             int count = this._members.Count;
-            if (num < count)
+            if (i < count)
             {
                 do
                 {
-                    GraphicsPath graphicsPath2 = this._members[num].GetGraphicsPath();
+                    GraphicsPath memberPath = this._members[i].GetGraphicsPath();
                     // connect=true links each member to the previous segment, forming a single
                     // outline.
-                    graphicsPath.AddPath(graphicsPath2, true);
-                    graphicsPath2.Dispose();
-                    num++;
+                    graphicsPath.AddPath(memberPath, true);
+                    memberPath.Dispose();
+                    i++;
                 }
-                while (num < count);
+                while (i < count);
             }
             graphicsPath.CloseFigure();
             return graphicsPath;
@@ -318,16 +316,15 @@ namespace AtlasManaged
         {
             int count = this._members.Count;
             List<ManagedGeometry> list = new List<ManagedGeometry>();
-            int num = 0;
-            if (num < count)
+            int i = 0;
+            if (i < count)
             {
                 do
                 {
-                    ManagedGeometry managedGeometry = (ManagedGeometry)this._members[num];
-                    list.AddRange(managedGeometry.GetSubGeometry());
-                    num++;
+                    list.AddRange(this._members[i].GetSubGeometry());
+                    i++;
                 }
-                while (num < count);
+                while (i < count);
             }
             return list;
         }
@@ -337,14 +334,14 @@ namespace AtlasManaged
         /// </summary>
         public override void Reverse()
         {
-            int num = 0;
-            if (num < this._members.Count)
+            int i = 0;
+            if (i < this._members.Count)
             {
                 do {
-                    this._members[num].Reverse();
-                    num++;
+                    this._members[i].Reverse();
+                    i++;
                 }
-                while (num < this._members.Count);
+                while (i < this._members.Count);
             }
             this._members.Reverse();
         }

@@ -96,10 +96,8 @@ namespace AtlasManaged
         public unsafe ManagedPolygon GetPolygon()
         {
             ManagedPolygon managedPolygon = new ManagedPolygon(Module1.RectToPolygon((atlas.Rect*)this.m_pMember));
-            Color colour = base.Colour;
-            managedPolygon.Colour = colour;
-            Color lineColour = base.LineColour;
-            managedPolygon.LineColour = lineColour;
+            managedPolygon.Colour = base.Colour;
+            managedPolygon.LineColour = base.LineColour;
             return managedPolygon;
         }
         public override void WriteXml(XmlWriter writer, CultureInfo writingCulture)

@@ -84,7 +84,7 @@ namespace AtlasManaged
         /// </summary>
         public unsafe ManagedCircle(double centreX, double centreY, double radius)
         {
-            bool flag = false;
+            bool completed = false;
 
             try {
                 atlas.Circle* memory = (atlas.Circle*)Module1.@new(176u);
@@ -106,10 +106,10 @@ namespace AtlasManaged
                 }
                 this.m_pMember = (atlas.Geometry*)pCircle;
                 base.Filled = true;
-                flag = true;
+                completed = true;
             }
             finally {
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }
@@ -121,7 +121,7 @@ namespace AtlasManaged
         public unsafe ManagedCircle(SerializationInfo si, StreamingContext sc)
             : base(si, sc)
         {
-            bool flag = false;
+            bool completed = false;
             try {
                 double centreX = si.GetDouble("CentreX");
                 double centreY = si.GetDouble("CentreY");
@@ -146,10 +146,10 @@ namespace AtlasManaged
                 }
                 this.m_pMember = (atlas.Geometry*)pCircle;
                 this.m_pMember->GeomID = si.GetInt32("GeomID");
-                flag = true;
+                completed = true;
             }
             finally {
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }
@@ -159,42 +159,42 @@ namespace AtlasManaged
         /// </summary>
         public unsafe ManagedCircle(atlas.Circle* pCircle)
         {
-            bool flag = false;
+            bool completed = false;
             try {
                 base.Filled = true;
                 this.m_pMember = (atlas.Geometry*)pCircle;
-                flag = true;
+                completed = true;
             }
             finally {
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }
         }
         public unsafe ManagedCircle(XmlNode XmlNode)
         {
-            bool flag = false;
+            bool completed = false;
             try {
                 this.m_pMember = (atlas.Geometry*)ManagedCircle.CreateUnmanaged(XmlNode);
                 base.Filled = true;
-                flag = true;
+                completed = true;
             }
             finally {
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }
         }
         public unsafe ManagedCircle()
         {
-            bool flag = false;
+            bool completed = false;
             try {
                 this.m_pMember = null;
                 base.Filled = true;
-                flag = true;
+                completed = true;
             }
             finally {
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }

@@ -65,7 +65,7 @@ namespace AtlasManaged
         public ManagedLine(SerializationInfo si, StreamingContext sc)
             : base(si, sc)
         {
-            bool flag = false;
+            bool completed = false;
 
             try {
                 double startX = si.GetDouble("StartX");
@@ -97,13 +97,13 @@ namespace AtlasManaged
                     }
                     this.m_pMember = (atlas.Geometry*)pLine;
                     this.m_pMember->GeomID = si.GetInt32("GeomID");
-                    flag = true;
+                    completed = true;
                 }
             }
             finally {
                 // Any failure after the base constructor releases the base resources through
                 // Dispose(true).
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }
@@ -114,33 +114,33 @@ namespace AtlasManaged
         /// </summary>
         public unsafe ManagedLine(atlas.Line* pLine)
         {
-            bool flag = false;
+            bool completed = false;
             try {
                 this.m_pMember = (atlas.Geometry*)pLine;
-                flag = true;
+                completed = true;
             }
             finally {
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }
         }
         public unsafe ManagedLine(XmlNode XmlNode)
         {
-            bool flag = false;
+            bool completed = false;
             try {
                 this.m_pMember = (atlas.Geometry*)ManagedLine.CreateUnmanaged(XmlNode);
-                flag = true;
+                completed = true;
             }
             finally {
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }
         }
         public unsafe ManagedLine(double startX, double startY, double endX, double endY)
         {
-            bool flag = false;
+            bool completed = false;
             try {
                 atlas.Line* memory = (atlas.Line*)Module1.@new((uint)sizeof(atlas.Line));
                 bool constructed = false;
@@ -161,10 +161,10 @@ namespace AtlasManaged
                     }
                 }
                 this.m_pMember = (atlas.Geometry*)pLine;
-                flag = true;
+                completed = true;
             }
             finally {
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }
@@ -175,14 +175,14 @@ namespace AtlasManaged
         /// </summary>
         public unsafe ManagedLine()
         {
-            bool flag = false;
+            bool completed = false;
 
             try {
                 this.m_pMember = null;
-                flag = true;
+                completed = true;
             }
             finally {
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }

@@ -24,7 +24,7 @@ namespace AtlasManaged
         public unsafe ManagedPolygon(SerializationInfo si, StreamingContext sc)
             : base(si, sc)
         {
-            bool fallthrough = false;
+            bool completed = false;
             SerializationInfoEnumerator enumerator;
             try {
                 base.Filled = true;
@@ -76,10 +76,10 @@ namespace AtlasManaged
                     while (enumerator.MoveNext());
                 }
                 this.m_pMember->GeomID = si.GetInt32("GeomID");
-                fallthrough = true;
+                completed = true;
             }
             finally {
-                if (!fallthrough) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }
@@ -92,30 +92,30 @@ namespace AtlasManaged
         /// </summary>
         public unsafe ManagedPolygon(XmlNode XmlNode)
         {
-            bool flag = false;
+            bool completed = false;
             try {
                 this._members = new List<ManagedGeometry>();
                 this.m_pMember = (atlas.Geometry*)ManagedPolygon.CreateUnmanaged(XmlNode, this._members);
                 base.Filled = true;
-                flag = true;
+                completed = true;
             }
             finally {
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }
         }
         public unsafe ManagedPolygon()
         {
-            bool flag = false;
+            bool completed = false;
             try {
                 this.m_pMember = null;
                 this._members = new List<ManagedGeometry>();
                 base.Filled = true;
-                flag = true;
+                completed = true;
             }
             finally {
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }
@@ -370,7 +370,7 @@ namespace AtlasManaged
         /// </summary>
         public unsafe ManagedPolygon(atlas.Polygon* pPolygon)
         {
-            bool flag = false;
+            bool completed = false;
             try {
                 this._members = new List<ManagedGeometry>();
                 int count = Module1.PolygonGetCount(pPolygon);
@@ -379,10 +379,10 @@ namespace AtlasManaged
                 }
                 this.m_pMember = (atlas.Geometry*)pPolygon;
                 base.Filled = true;
-                flag = true;
+                completed = true;
             }
             finally {
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }

@@ -42,14 +42,14 @@ namespace AtlasManaged
         }
         public unsafe ManagedRectangle(XmlNode XmlNode)
         {
-            bool flag = false;
+            bool completed = false;
             try {
                 this.m_pMember = (atlas.Geometry*)ManagedRectangle.CreateUnmanaged(XmlNode);
                 base.Filled = true;
-                flag = true;
+                completed = true;
             }
             finally {
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }
@@ -59,28 +59,28 @@ namespace AtlasManaged
         /// </summary>
         public unsafe ManagedRectangle(atlas.Rect* pRect)
         {
-            bool flag = false;
+            bool completed = false;
             try {
                 this.m_pMember = (atlas.Geometry*)pRect;
                 base.Filled = true;
-                flag = true;
+                completed = true;
             }
             finally {
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }
         }
         public unsafe ManagedRectangle()
         {
-            bool flag = false;
+            bool completed = false;
             try {
                 this.m_pMember = null;
                 base.Filled = true;
-                flag = true;
+                completed = true;
             }
             finally {
-                if (!flag) {
+                if (!completed) {
                     base.Dispose(true);
                 }
             }

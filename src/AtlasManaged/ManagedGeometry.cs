@@ -132,11 +132,19 @@ namespace AtlasManaged
 		/// </summary>
 		protected void DeleteNative()
 		{
-			if (m_pMember != null)
+			FreeNative(m_pMember);
+			m_pMember = null;
+		}
+
+		/// <summary>
+		/// Destructs and frees a native geometry, if there is one.
+		/// </summary>
+		protected static void FreeNative(atlas.Geometry* pGeometry)
+		{
+			if (pGeometry != null)
 			{
-				Module1.GeometryDestruct(m_pMember);
-				Module1.delete(m_pMember);
-				m_pMember = null;
+				Module1.GeometryDestruct(pGeometry);
+				Module1.delete(pGeometry);
 			}
 		}
 

@@ -204,11 +204,7 @@ namespace AtlasManaged
 			}
 			catch (Exception ex)
 			{
-				if (path != null)
-				{
-					Module1.GeometryDestruct((atlas.Geometry*)path);
-					Module1.delete(path);
-				}
+				FreeNative((atlas.Geometry*)path);
 				throw new ApplicationException(string.Format("Error loading ManagedPath GeomID = {0}", geomID), ex);
 			}
 		}

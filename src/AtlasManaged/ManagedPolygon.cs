@@ -263,10 +263,7 @@ namespace AtlasManaged
             }
             catch (Exception innerException)
             {
-                if (pPolygon != null) {
-                    Module1.GeometryDestruct((atlas.Geometry*)pPolygon);
-                    Module1.delete(pPolygon);
-                }
+                ManagedGeometry.FreeNative((atlas.Geometry*)pPolygon);
                 throw new ApplicationException(string.Format("Error loading ManagedPolygon GeomID = {0}", geomID), innerException);
             }
         }

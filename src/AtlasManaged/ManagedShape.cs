@@ -231,11 +231,7 @@ namespace AtlasManaged
 			}
 			catch (Exception ex)
 			{
-				if (shape != null)
-				{
-					Module1.GeometryDestruct((atlas.Geometry*)shape);
-					Module1.delete(shape);
-				}
+				FreeNative((atlas.Geometry*)shape);
 				throw new ApplicationException(string.Format("Error loading ManagedShape GeomID = {0}", geomID), ex);
 			}
 		}
